@@ -1,0 +1,51 @@
+using System;
+using System.Windows.Forms;
+using FreeFlow.Administration;
+
+namespace FreeFlowAdministrator {
+	/// <summary>
+	/// Tree node for one variable, held as a Column; it has no children.
+	/// </summary>
+	public class VariableAdaptor : Adaptor 
+	{
+		private FreeFlow.Administration.Column variable;
+
+		public VariableAdaptor(FreeFlow.Administration.Column variable) 
+		{
+			this.variable = variable;
+		}
+
+		public override string Text 
+		{
+			get 
+			{
+				return variable.Name;
+			}
+		}
+
+		public override Control GetRenderer()
+		{
+			VariableControl c = new VariableControl();
+			c.LoadVariable(variable);
+			// Deleting the variable in its view is passed on so the tree can drop this node.
+			c.ItemDeleted += new EventHandler(TriggerItemDeleted);
+			return c;
+		}
+
+		public override int ImageIndex 
+		{
+			get 
+			{
+				return 26;
+			}
+		}
+
+		public override object Object 
+		{
+			get 
+			{
+				return variable;
+			}
+		}
+	}
+}
