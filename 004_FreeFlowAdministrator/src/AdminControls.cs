@@ -10,7 +10,7 @@ namespace FreeFlowAdministrator
 	#region RolesControl
 	public class RolesControl : AdminUserControl
 	{
-		private FreeFlow.WinFormsControls.ExtendedDataGrid rolesGrid;
+		private FreeFlowAdministrator.ExtendedDataGrid rolesGrid;
 		private UIActionsControl uiActionsControl;
 
 		private System.ComponentModel.IContainer components;
@@ -51,7 +51,7 @@ namespace FreeFlowAdministrator
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.rolesGrid = new FreeFlow.WinFormsControls.ExtendedDataGrid();
+			this.rolesGrid = new FreeFlowAdministrator.ExtendedDataGrid();
 			this.uiActionsControl = new UIActionsControl();
 			((System.ComponentModel.ISupportInitialize)(this.rolesGrid)).BeginInit();
 			this.SuspendLayout();
@@ -621,7 +621,7 @@ namespace FreeFlowAdministrator
 	public class LibraryVersionControl : VersionControl
 	{
 		private System.Windows.Forms.Label proceduresLabel;
-		private FreeFlow.WinFormsControls.ExtendedDataGrid proceduresGrid;
+		private FreeFlowAdministrator.ExtendedDataGrid proceduresGrid;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -657,7 +657,7 @@ namespace FreeFlowAdministrator
 		{
 			this.components = new System.ComponentModel.Container();
 			this.proceduresLabel = new System.Windows.Forms.Label();
-			this.proceduresGrid = new FreeFlow.WinFormsControls.ExtendedDataGrid();
+			this.proceduresGrid = new FreeFlowAdministrator.ExtendedDataGrid();
 			((System.ComponentModel.ISupportInitialize)(this.proceduresGrid)).BeginInit();
 			this.SuspendLayout();
 			// 

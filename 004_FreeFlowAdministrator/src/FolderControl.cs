@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Text;
 using FreeFlow;
 using FreeFlow.Administration;
-using FreeFlow.Administration.WinFormsControls;
 using FreeFlow.WinFormsControls;
 using FreeFlow.WinFormsControls.HelperClasses;
 
@@ -131,7 +130,7 @@ namespace FreeFlowAdministrator
 			this.moveWatchToToDoButton = new System.Windows.Forms.Button();
 			this.addWatchButton = new System.Windows.Forms.Button();
 			this.addToDoButton = new System.Windows.Forms.Button();
-			this.historyGrid = new FreeFlow.WinFormsControls.ExtendedDataGrid();
+			this.historyGrid = new FreeFlowAdministrator.ExtendedDataGrid();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.archivedCheckBox = new System.Windows.Forms.CheckBox();
 			this.entryTimeLabel = new System.Windows.Forms.TextBox();
@@ -181,8 +180,8 @@ namespace FreeFlowAdministrator
 			this.alertMessageLabel = new System.Windows.Forms.Label();
 			this.label19 = new System.Windows.Forms.Label();
 			this.waitingForPage = new System.Windows.Forms.TabPage();
-			this.timerGrid = new FreeFlow.WinFormsControls.ExtendedDataGrid();
-			this.flagGrid = new FreeFlow.WinFormsControls.ExtendedDataGrid();
+			this.timerGrid = new FreeFlowAdministrator.ExtendedDataGrid();
+			this.flagGrid = new FreeFlowAdministrator.ExtendedDataGrid();
 			this.panel5 = new System.Windows.Forms.Panel();
 			this.label18 = new System.Windows.Forms.Label();
 			this.label17 = new System.Windows.Forms.Label();
@@ -190,13 +189,13 @@ namespace FreeFlowAdministrator
 			this.childFolders = new FreeFlowAdministrator.FoldersControl();
 			this.variablesPage = new System.Windows.Forms.TabPage();
 			this.attachmentPage = new System.Windows.Forms.TabPage();
-			this.attachmentsControl = new FreeFlow.WinFormsControls.AttachmentsControl();
+			this.attachmentsControl = new FreeFlowAdministrator.AttachmentsControl();
 			this.designerLogPage = new System.Windows.Forms.TabPage();
 			this.designerLogControl = new FreeFlowAdministrator.DesignerLogControl();
 			this.historyPage = new System.Windows.Forms.TabPage();
 			this.notesTabPage = new System.Windows.Forms.TabPage();
-			this.notesGrid = new FreeFlow.WinFormsControls.ExtendedDataGrid();
-			this.uiActionsControl = new FreeFlow.Administration.WinFormsControls.UIActionsControl();
+			this.notesGrid = new FreeFlowAdministrator.ExtendedDataGrid();
+			this.uiActionsControl = new FreeFlowAdministrator.UIActionsControl();
 			((System.ComponentModel.ISupportInitialize)(this.noParentImage)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.historyGrid)).BeginInit();
 			this.panel3.SuspendLayout();

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using FreeFlow.Administration;
 using FreeFlow.WinFormsControls;
-using FreeFlow.Administration.WinFormsControls;
 
 namespace FreeFlowAdministrator
 {

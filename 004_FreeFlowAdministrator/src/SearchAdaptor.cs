@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using FreeFlow.Administration;
-using FreeFlow.Administration.WinFormsControls;
 
 namespace FreeFlowAdministrator
 {

@@ -10,7 +10,7 @@ using FreeFlow.WinFormsControls.HelperClasses;
 
 namespace FreeFlowAdministrator
 {
-	public class ServerSettingsControl : FreeFlow.Administration.WinFormsControls.AdminUserControl
+	public class ServerSettingsControl : FreeFlowAdministrator.AdminUserControl
 	{
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Label label4;
@@ -103,7 +103,7 @@ namespace FreeFlowAdministrator
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ServerSettingsControl));
 			this.schemaVersionLabel = new System.Windows.Forms.Label();
 			this.label9 = new System.Windows.Forms.Label();
-			this.uiActionsControl = new FreeFlow.WinFormsControls.HelperClasses.UIActionsControl();
+			this.uiActionsControl = new FreeFlowAdministrator.UIActionsControl();
 			this.guestUserNameTextBox = new System.Windows.Forms.TextBox();
 			this.keepAliveMinutesLabel = new System.Windows.Forms.Label();
 			this.keepAliveIntervalLabel = new System.Windows.Forms.Label();

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using FreeFlow;
 using FreeFlow.Administration;
-using FreeFlow.Administration.WinFormsControls;
 
 namespace FreeFlowAdministrator
 {

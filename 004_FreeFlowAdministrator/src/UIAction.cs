@@ -2,12 +2,6 @@ using System;
 namespace FreeFlowAdministrator
 {
     /// <summary>
-    /// Handler for an action that needs the item currently selected in the tree; sender is whoever
-    /// raised the action.
-    /// </summary>
-    public delegate void ActionExecuteDelegate(object sender, object selectedItem);
-
-    /// <summary>
     /// Menu action holding caption and hint plus one handler. Each constructor fills at most one of
     /// ExecuteDelegate and EventHandler, so callers must check which is set.
     /// </summary>

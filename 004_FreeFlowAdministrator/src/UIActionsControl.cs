@@ -12,7 +12,7 @@ namespace FreeFlowAdministrator
 	/// Side panel that lists actions as clickable labels above an Alerts area showing the text
 	/// returned by the last action.
 	/// </summary>
-	public class UIActionsControl: UserControl
+	public class UIActionsControl: System.Windows.Forms.UserControl
 	{
 		private FreeFlow.WinFormsControls.Bevel bevel1;
 		private System.Windows.Forms.Panel buttonPanel;
