@@ -98,6 +98,13 @@ namespace FreeFlowAdministrator
 			int index = ts.GridColumnStyles.Add(new DataGridTextBoxColumn());
 			ts.GridColumnStyles[index].MappingName = columnName;
 			ts.GridColumnStyles[index].HeaderText = caption;
+			// Mono's DataGrid shows a column only once the source is bound again.
+			if (DataSource != null)
+			{
+				object o = DataSource;
+				DataSource = null;
+				DataSource = o;
+			}
 		}
 
 		public void SetCaption(string columnName, string caption)
@@ -145,7 +152,9 @@ namespace FreeFlowAdministrator
 			{
 				System.Windows.Forms.DataGridColumnStyle column = ts.GridColumnStyles[i];
 
-				autoResizeMethodInfo.Invoke(this, new object[] {i});
+				// Mono's DataGrid has no ColAutoResize; there the columns keep their widths.
+				if (autoResizeMethodInfo != null)
+					autoResizeMethodInfo.Invoke(this, new object[] {i});
 				// Every column except the last is capped at 200, e.g. widths 350, 120, 400 become
 				// 200, 120, 400.
 				if ((i < ts.GridColumnStyles.Count - 1) && (column.Width > 200))
@@ -177,6 +186,9 @@ namespace FreeFlowAdministrator
 
 				// get a list of the relationship rows.
 				MethodInfo dataGridRowsGet = GetType().GetMethod("get_DataGridRows", BindingFlags.Instance | BindingFlags.NonPublic);
+				// Mono's DataGrid has no DataGridRows; there the rows keep their heights.
+				if (dataGridRowsGet == null)
+					return;
 				Array rows = (Array)dataGridRowsGet.Invoke(this, null);
 
 				List<object> dataGridRelationRows = new List<object>();

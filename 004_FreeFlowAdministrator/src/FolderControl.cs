@@ -1032,7 +1032,7 @@ namespace FreeFlowAdministrator
 			folderIdLabel.Text = folder.FolderId;
 			subjectLabel.Text = folder.Subject;
 			originatorLabel.Text = folder.Originator;
-			priorityLabel.Text = folder.Priority.ToString();
+			priorityLabel.Value = folder.Priority;
 			// Constants.NullDateTime marks a date that is not set. It is shown as an empty box
 			// rather than as the sentinel value.
 			if (folder.Created == Constants.NullDateTime) 
