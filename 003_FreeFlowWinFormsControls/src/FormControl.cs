@@ -178,23 +178,23 @@ namespace FreeFlow.WinFormsControls
 
             switch (buttonField.Operation)
             {
-                case ButtonOperation.SubmitForm:
+                case ButtonOperation.Submit:
                     // The backing delegate is null while no handler is subscribed.
                     if ((submitFormEvent != null))
                     {
                         this.submitFormEvent(this, e);
                     }
                     break;
-                case ButtonOperation.CancelForm:
+                case ButtonOperation.Cancel:
                     if ((cancelFormEvent != null))
                     {
                         this.cancelFormEvent(this, e);
                     }
                     break;
-                case ButtonOperation.RefillForm:
+                case ButtonOperation.Server:
                     this.OnRefillForm(sender);
                     break;
-                case ButtonOperation.OpenFolder:
+                case ButtonOperation.Folder:
                     if ((openFolderEvent != null))
                     {
                         // An empty OpenFolderId means the button raises nothing.
@@ -204,13 +204,13 @@ namespace FreeFlow.WinFormsControls
                         }
                     }
                     break;
-                case ButtonOperation.OpenBlankForm:
+                case ButtonOperation.BlankForm:
                     if ((openBlankFormEvent != null))
                     {
                         this.openBlankFormEvent(this, new OpenBlankFormEventArgs(buttonField.BlankFormProcess, buttonField.BlankFormAction));
                     }
                     break;
-                case ButtonOperation.ExecuteScript:
+                case ButtonOperation.Client:
                     ExecuteScripts(buttonField.ClientScriptEvents, "OnClick");
                     break;
                 default:
@@ -345,7 +345,7 @@ namespace FreeFlow.WinFormsControls
             GridControl grid1 = ((GridControl)(sender));
             GridField gridField = ((GridField)(form.Field(grid1.Name)));
 
-            if ((gridField.GridType == GridType.FolderBrowser))
+            if ((gridField.GridType == GridType.Folder))
             {
                 if ((grid1.SelectedRow != null))
                 {
@@ -359,7 +359,7 @@ namespace FreeFlow.WinFormsControls
                     }
                 }
             }
-            else if ((gridField.GridType == GridType.Custom))
+            else if ((gridField.GridType == GridType.Refill))
             {
                 // Clicking a custom grid asks the host to refill the form, naming the grid's
                 // field.
@@ -549,18 +549,18 @@ namespace FreeFlow.WinFormsControls
                     if ((control != null))
                     {
                         // Make field read-only:
-                        if ((field.Usage == FieldUsage.Label))
+                        if ((field.Usage == FieldUsage.Optional))
                         {
                             // Keep mode.
                         }
-                        else if ((field.Usage == FieldUsage.Internal))
+                        else if ((field.Usage == FieldUsage.Hidden))
                         {
                             // Internal fields still get a control, only a hidden one, so
                             // PopulateControls and UpdateFormValues still carry their values
                             // through.
                             control.Visible = false;
                         }
-                        else if ((field.Usage == FieldUsage.Display))
+                        else if ((field.Usage == FieldUsage.ReadOnly))
                         {
                             // Display fields are also skipped by ValidateFields, so a read-only
                             // field never shows a validation error.
@@ -581,7 +581,7 @@ namespace FreeFlow.WinFormsControls
                             }
                             if ((linkField != null))
                             {
-                                if ((linkField.Usage == FieldUsage.Internal))
+                                if ((linkField.Usage == FieldUsage.Hidden))
                                 {
                                     control.Visible = false;
                                 }
@@ -656,8 +656,8 @@ namespace FreeFlow.WinFormsControls
                     Field field = form.Field(control1.Name);
                     if ((field != null))
                     {
-                        if ((field.Usage != FieldUsage.Internal)
-                                    && (field.Usage != FieldUsage.Display))
+                        if ((field.Usage != FieldUsage.Hidden)
+                                    && (field.Usage != FieldUsage.ReadOnly))
                         {
                             string message = field.GetValidationMessage();
                             if ((message != null))

@@ -59,14 +59,14 @@ namespace FreeFlow.WinFormsControls
 			Font = labelField.Font;
 			ForeColor = labelField.FontColor;
 
-			if (labelField.Align == Align.RIGHT)
+			if (labelField.Align == Align.Right)
 				alignment = StringAlignment.Far;
-			else if (labelField.Align == Align.LEFT)
+			else if (labelField.Align == Align.Left)
 			{
 				alignment = StringAlignment.Near;
 				Width = Width + 15; // fix rendering issue with truncated label names
 			}
-			else if (labelField.Align == Align.CENTER)
+			else if (labelField.Align == Align.Center)
 				alignment = StringAlignment.Center;
 			else
 				throw new FreeFlowException("Unrecognized alignment - " + labelField.Align.ToString());

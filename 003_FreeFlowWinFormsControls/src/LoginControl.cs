@@ -115,7 +115,7 @@ namespace FreeFlow.WinFormsControls
         {
             get
             {
-                return GetButton (ButtonOperation.Login);
+                return GetButton (ButtonOperation.Submit);
             }
         }
 

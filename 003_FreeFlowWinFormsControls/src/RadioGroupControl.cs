@@ -103,7 +103,7 @@ namespace FreeFlow.WinFormsControls
 		{
 			for (int index = 0; index < this.Controls.Count; index++)
 			{
-				if (orientation == FreeFlow.Client.Orientation.VERTICAL)
+				if (orientation == FreeFlow.Client.Orientation.Vertical)
 				{
 					// Spreads buttons evenly below the caption. For a height of 100 and three
 					// buttons, the tops are 15, 41 and 68.

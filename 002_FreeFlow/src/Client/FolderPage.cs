@@ -30,6 +30,7 @@ namespace FreeFlow.Client
             set
             { 
                 folderId = value;
+                forms.Clear();
                 // Setting the id immediately sends a request, so a connection must already be in
                 // place.
                 Populate();

@@ -53,6 +53,7 @@ namespace FreeFlow.Client
 			if (response.DocumentElement != null)
 			{
 				recordCount = int.Parse(response.DocumentElement.GetAttribute("RecordCount"));
+				listDataSet.Clear();
 				if (response.DocumentElement["xml"] != null)
 				{
 					data = response.DocumentElement["xml"].OuterXml;
