@@ -63,9 +63,9 @@ namespace FreeFlow.Administration
 			this.priority = Convert.ToInt16(reader["eActionID"]);
 			
 			// Trimmed so that a blank-padded stage name reads as empty, which IsCreation treats as
-			// a creation action.
+			// a creation action, and compares equal in the loopback test below.
 			this.fromStage = reader["eStageName"].ToString().Trim();
-			this.toStage = reader["eToStage"].ToString();
+			this.toStage = reader["eToStage"].ToString().Trim();
 			this.form = reader["eUserPage"].ToString();
 
 			// "?" and "!" mark the action kind rather than naming a form, so Form is cleared for

@@ -219,7 +219,7 @@ namespace FreeFlow.Administration {
 				));
 
 				// eProcedureLibrary rows are deleted only on schema V2 or later.
-				if ( Server.SchemaVersion >= FreeFlow.Core.DatabaseSchemaVersion.V2 ) {
+				if ( Server.SchemaVersion >= SchemaVersion.Version70 ) {
 
 					Server.ExecuteNonQuery( trans, String.Format(
 						"DELETE FROM eProcedureLibrary WHERE eProcedureName = '{0}'",

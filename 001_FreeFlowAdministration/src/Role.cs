@@ -66,6 +66,7 @@ namespace FreeFlow.Administration
         /// </summary>
         public void ApplyChanges()
         {
+            ReadUsers();
             using (IDbTransaction transaction = Server.BeginTransaction())
             {
                 Server.ExecuteNonQuery(transaction, "DELETE FROM eAssignment WHERE eRoleName = '" + DatabaseAware.SqlEscape(name) + "'");

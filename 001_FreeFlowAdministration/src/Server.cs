@@ -461,6 +461,63 @@ namespace FreeFlow.Administration
 		}
 
 		/// <summary>
+		/// Executes a query whose positional '?' markers take the given values, and returns a data reader.
+		/// </summary>
+		public IDataReader ExecuteReader(string sql, params object[] values)
+		{
+			EnsureConnectionOpen();
+			IDbCommand command = CreateCommand(null, sql, values);
+			TriggerSqlExecutingEvent(sql);
+			IDataReader reader = command.ExecuteReader();
+			TriggerSqlExecutedEvent(sql);
+			return reader;
+		}
+
+		/// <summary>
+		/// Executes a statement whose positional '?' markers take the given values, and returns the number of rows affected.
+		/// </summary>
+		public int ExecuteNonQuery(IDbTransaction transaction, string sql, params object[] values)
+		{
+			EnsureConnectionOpen();
+			using (IDbCommand command = CreateCommand(transaction, sql, values))
+			{
+				TriggerSqlExecutingEvent(sql);
+				int rows = command.ExecuteNonQuery();
+				TriggerSqlExecutedEvent(sql);
+				return rows;
+			}
+		}
+
+		/// <summary>
+		/// Executes a query whose positional '?' markers take the given values, and returns the first column of the first row.
+		/// </summary>
+		public object ExecuteScalar(string sql, params object[] values)
+		{
+			EnsureConnectionOpen();
+			using (IDbCommand command = CreateCommand(null, sql, values))
+			{
+				TriggerSqlExecutingEvent(sql);
+				object obj = command.ExecuteScalar();
+				TriggerSqlExecutedEvent(sql);
+				return obj;
+			}
+		}
+
+		private IDbCommand CreateCommand(IDbTransaction transaction, string sql, object[] values)
+		{
+			IDbCommand command = CreateCommand();
+			command.Transaction = transaction;
+			command.CommandText = sql;
+			foreach (object value in values)
+			{
+				IDataParameter p = CreateParameter();
+				p.Value = value;
+				command.Parameters.Add(p);
+			}
+			return command;
+		}
+
+		/// <summary>
 		/// Creates a new <see cref="IDbCommand" /> object
 		/// </summary>
 		/// <returns>A new <see cref="IDbCommand" /> object</returns>
@@ -1185,6 +1242,7 @@ namespace FreeFlow.Administration
 			roles = null;
 			maps = null;
 			designerLog = null;
+			authenticationFailures = null;
 			reports = null;
 			sessions = null;
 			attachments = null;

@@ -10,7 +10,7 @@ namespace FreeFlow.Administration
         private string value;
         /// <summary>
         /// oldName and oldValue hold the stored row's key. They stay empty for an attribute made
-        /// with the public constructor, which marks it as not yet stored.
+        /// with the public constructor until ApplyChanges stores it; empty marks it as not yet stored.
         /// </summary>
         private string oldName = "";
         internal UserAttribute(Server server, IDataReader reader) : base(server)
@@ -63,6 +63,8 @@ namespace FreeFlow.Administration
                 // changed.
                 Server.ExecuteNonQuery("UPDATE eAttribute SET eAttribute='" + DatabaseAware.SqlEscape(name) + "', eValue='" + DatabaseAware.SqlEscape(value) + "' WHERE eUserName = '" + DatabaseAware.SqlEscape(user) + "' AND eAttribute='" + DatabaseAware.SqlEscape(oldName) + "' AND eValue='" + DatabaseAware.SqlEscape(oldValue) + "'");
             }
+            oldName = name;
+            oldValue = value;
         }
     }
 }

@@ -530,9 +530,9 @@ namespace FreeFlowAdministrator
 
 			// These boxes appear only from schema Version4. Checked is still set from the map even
 			// when they are hidden.
-			delegateEventsCheckBox.Visible = map.Server.SchemaVersion >= SchemaVersionNumber.Version4;
+			delegateEventsCheckBox.Visible = map.Server.SchemaVersion >= SchemaVersion.Version75;
 			delegateEventsCheckBox.Checked = map.DelegateEvents;
-			delegateEventsBeforeLocalCheckBox.Visible = map.Server.SchemaVersion >= SchemaVersionNumber.Version4;
+			delegateEventsBeforeLocalCheckBox.Visible = map.Server.SchemaVersion >= SchemaVersion.Version75;
 			delegateEventsBeforeLocalCheckBox.Checked = map.DelegateEventsBeforeLocal;
 
 			// The action list is rebuilt on every load, because the purge and reset actions depend
@@ -704,10 +704,10 @@ namespace FreeFlowAdministrator
 
 			// The procedure list exists only from schema Version2. Below that, both the label and
 			// the grid are hidden and left unbound.
-			proceduresLabel.Visible = version.Server.SchemaVersion >= SchemaVersionNumber.Version2;
-			proceduresGrid.Visible = version.Server.SchemaVersion >= SchemaVersionNumber.Version2;
+			proceduresLabel.Visible = version.Server.SchemaVersion >= SchemaVersion.Version70;
+			proceduresGrid.Visible = version.Server.SchemaVersion >= SchemaVersion.Version70;
 
-			if (version.Server.SchemaVersion >= SchemaVersionNumber.Version2)
+			if (version.Server.SchemaVersion >= SchemaVersion.Version70)
 			{
 				// For any other Version type the data source is left unchanged, but the columns
 				// are still rebuilt.

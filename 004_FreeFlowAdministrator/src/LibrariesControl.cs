@@ -108,7 +108,7 @@ namespace FreeFlowAdministrator
 
 			// The procedure count column is shown only when the server schema version is 2 or
 			// higher.
-			if ((int) libraries.Server.SchemaVersion >= 2)
+			if (libraries.Server.SchemaVersion >= SchemaVersion.Version70)
 			{
 				librariesGrid.AddColumn("ProcedureCount","Number of procedures");
 			}

@@ -501,14 +501,14 @@ namespace FreeFlowAdministrator
             this.keepAliveIntervalTextBox.Text = server.KeepAliveInterval.ToString();
             // Each newer field is shown only when the database schema is at least the version that
             // introduced it, so an older schema hides settings it cannot store.
-            keepAliveIntervalLabel.Visible = keepAliveIntervalTextBox.Visible = keepAliveMinutesLabel.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.SchemaVersion20031015);
-            notificationFormulaLabel.Visible = notificationFormulaTextBox.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.SchemaVersion20031016);
+            keepAliveIntervalLabel.Visible = keepAliveIntervalTextBox.Visible = keepAliveMinutesLabel.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.Version66);
+            notificationFormulaLabel.Visible = notificationFormulaTextBox.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.Version70);
             notificationFormulaTextBox.Text = server.NotificationFormula;
-            enableDeletionAlerts.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.SchemaVersion20060104);
+            enableDeletionAlerts.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.Version701);
             enableDeletionAlerts.Checked = server.EnableDeletionAlerts;
-            enableAlertGeneration.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.SchemaVersion20060104);
+            enableAlertGeneration.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.Version701);
             enableAlertGeneration.Checked = server.EnableAlertGeneration;
-            eventHandlerFunctionLabel.Visible = eventHandlerFunctionTextBox.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.SchemaVersion20100921);
+            eventHandlerFunctionLabel.Visible = eventHandlerFunctionTextBox.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.Version75);
             eventHandlerFunctionTextBox.Text = server.EventHandlerFunction;
 
             attachmentsControl.LoadAttachments(server.Attachments);

@@ -75,7 +75,7 @@ namespace FreeFlow
 {
     public enum AlertType { ToDo, Watch, Deletion };
 
-    public enum AttachmentType { Folder, Service, Map, Procedure };
+    public enum AttachmentType { Folder, Service, Map, Procedure, Script, Jscript, FileAttachment };
 
     public enum FieldUsage
     {
@@ -98,5 +98,5 @@ namespace FreeFlow
         byte[] GetAttachment(AttachmentType type, string file, string owner);
     }
 
-    public enum UserActionType { Form, Confirm, NonConfirm };
+    public enum UserActionType { Form, Confirm, NonConfirm, InitiationAction, NoteAction, UserAction };
 }
