@@ -1,8 +1,11 @@
 #!/usr/bin/env bash
-# Builds everything, starts the engine stand-in (stubs/engine) and runs every test (under Xvfb, with Mono).
+# Builds everything, starts the database stand-in (stubs/database) and the engine stand-in
+# (stubs/engine), and runs every test (under Xvfb, with Mono).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build FreeFlow.sln
+stubs/database/start.sh
+export ODBCSYSINI="${FREEFLOW_DB_DIR:-/tmp/freeflow-db}" ODBCINI="${FREEFLOW_DB_DIR:-/tmp/freeflow-db}/odbc.ini"
 export FREEFLOW_ENGINE_URL="${FREEFLOW_ENGINE_URL:-http://127.0.0.1:18080/}"
 mono stubs/engine/bin/Debug/net48/FreeFlowEngine.exe &
 engine=$!
