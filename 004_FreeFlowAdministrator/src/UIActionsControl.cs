@@ -204,7 +204,7 @@ namespace FreeFlowAdministrator
 								}
 
 
-								linkLabel.Click += new System.EventHandler(ExecuteAction);
+								linkLabel.Click += new System.EventHandler(DeferAction);
 							}
 
 							buttonPanel.Controls.Add(linkLabel);
@@ -220,6 +220,13 @@ namespace FreeFlowAdministrator
 					buttonPanel.ResumeLayout();
 				}
 			}
+		}
+
+		// Mono's LinkLabel draws itself again after its Click, so an action that disposes this
+		// panel (a delete, or a reload of the tree) runs once the click is over.
+		void DeferAction(object sender, System.EventArgs e)
+		{
+			BeginInvoke(new EventHandler(ExecuteAction), new object[] { sender, e });
 		}
 
 		void ExecuteAction(object sender, System.EventArgs e)
