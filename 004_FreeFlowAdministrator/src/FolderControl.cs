@@ -1139,6 +1139,10 @@ namespace FreeFlowAdministrator
 			// collection objects are assigned again.
 			todoListBox.DataSource = null;
 			watchListBox.DataSource = null;
+			// Mono's BindingContext keeps a list's old position, out of range once the list has
+			// shrunk; a new context starts it afresh.
+			todoListBox.BindingContext = new BindingContext();
+			watchListBox.BindingContext = new BindingContext();
 			alertMessageLabel.Text = folder.AlertMessage;
 			todoListBox.DataSource = folder.ToDoList;
 			// DisplayMember is set only when the list has entries. An empty list keeps whatever
