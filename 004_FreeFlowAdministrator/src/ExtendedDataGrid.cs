@@ -350,6 +350,16 @@ namespace FreeFlowAdministrator
 			}
 		}
 
+		protected override void OnLeave(EventArgs e)
+		{
+			// Mono's CurrencyManager keeps its position when the list behind the grid shrinks
+			// unseen (a clear, a reload), and ending the edit on leaving then reads past the end.
+			BindingManagerBase bm = DataSource == null ? null : BindingContext[DataSource];
+			if (bm != null && bm.Position >= bm.Count)
+				return;
+			base.OnLeave(e);
+		}
+
 		public event EventHandler OpenSelected;
 
 		protected override void OnDoubleClick(EventArgs e)
