@@ -98,7 +98,8 @@ namespace FreeFlowAdministrator
 			int index = ts.GridColumnStyles.Add(new DataGridTextBoxColumn());
 			ts.GridColumnStyles[index].MappingName = columnName;
 			ts.GridColumnStyles[index].HeaderText = caption;
-			// Mono's DataGrid shows a column only once the source is bound again.
+			// Mono's DataGrid lays out its columns only when bound, so a column added to a bound
+			// grid needs the source bound again.
 			if (DataSource != null)
 			{
 				object o = DataSource;
@@ -152,7 +153,7 @@ namespace FreeFlowAdministrator
 			{
 				System.Windows.Forms.DataGridColumnStyle column = ts.GridColumnStyles[i];
 
-				// Mono's DataGrid has no ColAutoResize; there the columns keep their widths.
+				// Mono's DataGrid has no ColAutoResize; there the columns keep their width.
 				if (autoResizeMethodInfo != null)
 					autoResizeMethodInfo.Invoke(this, new object[] {i});
 				// Every column except the last is capped at 200, e.g. widths 350, 120, 400 become
