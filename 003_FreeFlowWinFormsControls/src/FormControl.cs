@@ -7,6 +7,7 @@ using System.Diagnostics;
 using FreeFlow.Client;
 using FreeFlow.Client.Events;
 using FreeFlow.WinFormsControls.HelperClasses;
+using Form = FreeFlow.Client.Form;
 
 namespace FreeFlow.WinFormsControls
 {

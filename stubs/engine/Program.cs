@@ -169,7 +169,10 @@ namespace FreeFlow.Stubs.Engine
 				folder.Values[form] = values;
 			}
 			Move(folder, action);
-			return Response("eSubmitResponse", folder, action);
+			XmlElement response = Response("eSubmitResponse", folder, action);
+			// An action marked ReopenFolder="1" asks the client to show the folder after the submit.
+			if (action.GetAttribute("ReopenFolder") == "1") response.SetAttribute("ReopenFolder", "1");
+			return response;
 		}
 
 		static XmlElement Cancel(XmlElement request)

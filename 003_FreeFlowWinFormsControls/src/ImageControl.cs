@@ -1,0 +1,31 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using FreeFlow.Client;
+
+namespace FreeFlow.WinFormsControls
+{
+	/// <summary>
+	/// An image field's picture, fetched from the engine through the field.
+	/// </summary>
+	public class ImageControl : System.Windows.Forms.PictureBox, IFillable
+	{
+		public void Render(Field field)
+		{
+			this.SizeMode = PictureBoxSizeMode.Zoom;
+		}
+
+		public void Fill(Field field)
+		{
+			byte[] imageStream = (field as ImageField).Image;
+			if (imageStream != null)
+			{
+				this.Image = new Bitmap(new MemoryStream(imageStream));
+			}
+		}
+
+		public void FillField(Field field)
+		{
+		}
+	}
+}
