@@ -28,7 +28,7 @@ namespace FreeFlowAdministrator
                         ((System.Collections.IList)parentAdaptor.Object).Remove(obj);
                     this.Parent.Text = parentAdaptor.Text;
                 }
-                // Mono's TreeView.Nodes.Remove only looks at the top level, so the node removes
+                // Mono's TreeView.Nodes.Remove only finds top-level nodes, so the node removes
                 // itself from whichever collection holds it.
                 this.Remove();
             }
