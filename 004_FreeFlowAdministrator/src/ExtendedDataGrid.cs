@@ -98,6 +98,14 @@ namespace FreeFlowAdministrator
 			int index = ts.GridColumnStyles.Add(new DataGridTextBoxColumn());
 			ts.GridColumnStyles[index].MappingName = columnName;
 			ts.GridColumnStyles[index].HeaderText = caption;
+			// Mono's DataGrid lays out its columns only when bound, so a column added to a bound
+			// grid needs the source bound again.
+			if (DataSource != null)
+			{
+				object o = DataSource;
+				DataSource = null;
+				DataSource = o;
+			}
 		}
 
 		public void SetCaption(string columnName, string caption)
@@ -145,7 +153,9 @@ namespace FreeFlowAdministrator
 			{
 				System.Windows.Forms.DataGridColumnStyle column = ts.GridColumnStyles[i];
 
-				autoResizeMethodInfo.Invoke(this, new object[] {i});
+				// Mono's DataGrid has no ColAutoResize; there the columns keep their width.
+				if (autoResizeMethodInfo != null)
+					autoResizeMethodInfo.Invoke(this, new object[] {i});
 				// Every column except the last is capped at 200, e.g. widths 350, 120, 400 become
 				// 200, 120, 400.
 				if ((i < ts.GridColumnStyles.Count - 1) && (column.Width > 200))

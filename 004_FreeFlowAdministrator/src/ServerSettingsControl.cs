@@ -206,7 +206,6 @@ namespace FreeFlowAdministrator
 			this.keepAliveIntervalTextBox.Name = "keepAliveIntervalTextBox";
 			this.keepAliveIntervalTextBox.Size = new System.Drawing.Size(72, 20);
 			this.keepAliveIntervalTextBox.TabIndex = 11;
-			this.keepAliveIntervalTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// label2
 			// 
@@ -294,7 +293,6 @@ namespace FreeFlowAdministrator
 			this.folderLockTimeoutTextBox.Name = "folderLockTimeoutTextBox";
 			this.folderLockTimeoutTextBox.Size = new System.Drawing.Size(72, 20);
 			this.folderLockTimeoutTextBox.TabIndex = 5;
-			this.folderLockTimeoutTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// enableAlertGeneration
 			// 
@@ -329,7 +327,6 @@ namespace FreeFlowAdministrator
 			this.sessionTimeoutTextBox.Name = "sessionTimeoutTextBox";
 			this.sessionTimeoutTextBox.Size = new System.Drawing.Size(72, 20);
 			this.sessionTimeoutTextBox.TabIndex = 8;
-			this.sessionTimeoutTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// raisedFlaglabel
 			// 
@@ -490,15 +487,14 @@ namespace FreeFlowAdministrator
 
             this.nameTextBox.Text = server.Name;
             this.databaseTypeLabel.Text = EnumDescription.GetDescription(server.DatabaseType);
-            // Setting Text rather than Value lets the NumericUpDown parse and clamp the number
-            // when it validates, so a stored value above Maximum (1000 here, 1440 for session
-            // timeout) is shown capped.
-            this.folderLockTimeoutTextBox.Text = server.FolderLockTimeout.ToString();
-            this.sessionTimeoutTextBox.Text = server.SessionTimeout.ToString();
+            // A stored value above Maximum (1000 here, 1440 for session timeout) is shown capped.
+            // Value, not Text: Mono's NumericUpDown never parses Text set from code into Value.
+            this.folderLockTimeoutTextBox.Value = Math.Min(server.FolderLockTimeout, folderLockTimeoutTextBox.Maximum);
+            this.sessionTimeoutTextBox.Value = Math.Min(server.SessionTimeout, sessionTimeoutTextBox.Maximum);
             this.guestUserNameTextBox.Text = server.GuestUserName;
             this.schemaVersionLabel.Text = EnumDescription.GetDescription(server.SchemaVersion);
 
-            this.keepAliveIntervalTextBox.Text = server.KeepAliveInterval.ToString();
+            this.keepAliveIntervalTextBox.Value = Math.Min(server.KeepAliveInterval, keepAliveIntervalTextBox.Maximum);
             // Each newer field is shown only when the database schema is at least the version that
             // introduced it, so an older schema hides settings it cannot store.
             keepAliveIntervalLabel.Visible = keepAliveIntervalTextBox.Visible = keepAliveMinutesLabel.Visible = (server.SchemaVersion >= FreeFlow.Administration.SchemaVersion.Version66);
