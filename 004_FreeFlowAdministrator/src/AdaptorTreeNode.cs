@@ -28,9 +28,9 @@ namespace FreeFlowAdministrator
                         ((System.Collections.IList)parentAdaptor.Object).Remove(obj);
                     this.Parent.Text = parentAdaptor.Text;
                 }
-                // Requires the node to still be in a TreeView; a second call after removal would
-                // fail on the null TreeView.
-                this.TreeView.Nodes.Remove(this);
+                // Mono's TreeView.Nodes.Remove only finds top-level nodes, so the node removes
+                // itself from whichever collection holds it.
+                this.Remove();
             }
         }
 

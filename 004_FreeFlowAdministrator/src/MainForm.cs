@@ -260,8 +260,10 @@ namespace FreeFlowAdministrator
 			if (old == renderer)
 				return;
 			panel.Clear();
+			// Disposed once the current event is over: the old panel may be the one whose action
+			// (a delete) changed the selection.
 			if (old != null && (!(old is AdminUserControl) || ((AdminUserControl)old).CanDispose))
-				old.Dispose();
+				BeginInvoke(new MethodInvoker(old.Dispose));
 			if (renderer != null)
 			{
 				renderer.Dock = DockStyle.Fill;

@@ -133,6 +133,7 @@ namespace FreeFlowAdministrator
 						if (reader.FieldCount == 0)
 						{
 							resultsGrid.DataSource = null;
+							resultsGrid.ClearColumns();
 							return reader.RecordsAffected + " rows affected";
 						}
 						DataTable table = new DataTable("Results");
