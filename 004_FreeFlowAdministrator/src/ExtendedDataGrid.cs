@@ -153,9 +153,19 @@ namespace FreeFlowAdministrator
 			{
 				System.Windows.Forms.DataGridColumnStyle column = ts.GridColumnStyles[i];
 
-				// Mono's DataGrid has no ColAutoResize; there the columns keep their width.
 				if (autoResizeMethodInfo != null)
 					autoResizeMethodInfo.Invoke(this, new object[] {i});
+				else
+				{
+					// Mono's DataGrid has no ColAutoResize: the column takes its widest text.
+					using (Graphics g = CreateGraphics())
+					{
+						float width = g.MeasureString(column.HeaderText, Font).Width;
+						for (int row = 0; row < BindingContext[DataSource].Count; row++)
+							width = Math.Max(width, g.MeasureString(Convert.ToString(this[row, i]), Font).Width);
+						column.Width = (int)width + 8;
+					}
+				}
 				// Every column except the last is capped at 200, e.g. widths 350, 120, 400 become
 				// 200, 120, 400.
 				if ((i < ts.GridColumnStyles.Count - 1) && (column.Width > 200))
