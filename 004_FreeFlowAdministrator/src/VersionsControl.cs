@@ -141,7 +141,7 @@ namespace FreeFlowAdministrator
 										// File name is name, version number and type joined, e.g.
 										// "Main" version 3 of type "xep" gives "Main3.xep" in the
 										// chosen folder.
-										ver.SaveToFile(dlg.SelectedPath + @"\" + ver.Name + ver.VersionNumber + "." + ver.Type);
+										ver.SaveToFile(System.IO.Path.Combine(dlg.SelectedPath, ver.Name + ver.VersionNumber + "." + ver.Type));
 									}
 								}
 							}

@@ -16,7 +16,7 @@ INSERT INTO eLibrary VALUES
 	('Mail Helpers', localtimestamp - interval '20 days');
 
 -- Versions (type 3: procedure attachments), file types xep (procedure) and xel (library);
--- scripts (4 Script, 5 Jscript), file attachments (6) and a folder attachment (0).
+-- scripts (4 Script, 5 Jscript), file attachments (6), a folder attachment (0) and a map attachment (2).
 INSERT INTO eAttachment (eKey, eContents, eSize, eVersion, eLoadedTime, eOwner, eDescription, eEngineVersion) VALUES
 	(E'3\tLeave Request\t1.xep', convert_to('<procedure name="Leave Request" version="1"/>', 'UTF8'), 45, 1, localtimestamp - interval '30 days', 'alice', 'First issue', '7.6'),
 	(E'3\tLeave Request\t2.xep', convert_to('<procedure name="Leave Request" version="2"/>', 'UTF8'), 45, 2, localtimestamp - interval '10 days', 'alice', 'Manager approval', '7.6'),
@@ -31,7 +31,8 @@ INSERT INTO eAttachment (eKey, eContents, eSize) VALUES
 	(E'4\toa\tguest', convert_to('return user == "guest";', 'UTF8'), 23),
 	(E'6\t\tpolicy.txt', convert_to('Leave policy: 25 days a year.', 'UTF8'), 29),
 	(E'6\t\trates.csv', convert_to('currency,rate' || chr(10) || 'EUR,1.0' || chr(10) || 'GBP,1.17', 'UTF8'), 30),
-	(E'0\tF0001\tdoctor.txt', convert_to('Note from the doctor.', 'UTF8'), 21);
+	(E'0\tF0001\tdoctor.txt', convert_to('Note from the doctor.', 'UTF8'), 21),
+	(E'2\tLeave\tcalendar.txt', convert_to('Public holidays: 1 Jan, 25 Dec.', 'UTF8'), 31);
 
 INSERT INTO eProcedureLibrary VALUES
 	('Leave Request', 1, 'Common Functions', 1),
@@ -56,7 +57,7 @@ INSERT INTO eAction (eMapName, eActionName, eActionID, eStageName, eToStage, eUs
 	('Leave', 'Approve', 2, 'Submitted', 'Approved', 'ApproveForm', 0, 0, 'Leave approved', '', 0, '', 'LeaveApproved', 'Manager', '', 0, '', '', 'Notify(%Originator)'),
 	('Leave', 'Reject', 3, 'Submitted', 'Rejected', 'ApproveForm', 0, 0, 'Leave rejected', '', 0, '', '', 'Manager', '', 0, '', '', ''),
 	('Leave', 'Add Note', 4, 'Submitted', '', '!', 0, 0, '', '', 0, '', '', 'everybody', '', 0, '', '', ''),
-	('Leave', 'Escalate', 5, 'Submitted', 'Submitted', '', 1, 0, 'Escalated', '', 0, '', '', '', '3d', 0, '', '', ''),
+	('Leave', 'Escalate', 5, 'Submitted', 'Submitted', '', 0, 0, 'Escalated', '', 0, '', '', '', '3d', 0, '', '', ''),
 	('Expense', 'New Claim', 1, '', 'Submitted', 'ClaimForm', 0, 0, 'New claim', '', 0, '', '', 'everybody', '', 0, '', 'LoadRates()', ''),
 	('Expense', 'Pay', 2, 'Submitted', 'Paid', 'ClaimForm', 0, 0, 'Claim paid', '', 0, 'LeaveApproved', '', 'Accounts', '', 1, '', '', 'Pay(%Amount)');
 
