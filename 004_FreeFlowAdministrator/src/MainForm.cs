@@ -160,7 +160,7 @@ namespace FreeFlowAdministrator
 		private void AddTopLevelNodes()
 		{
 			AddTopLevelNode(new ServerAdaptor(server));
-			// procedures, versions, libraries, forms, scripts, maps, stages, actions, roles (issue 5)
+			AddTopLevelNode(new LibrariesAdaptor(server.Libraries));
 
 			// users, alerts, folders, sessions, logs, authentication, reports, workflows, event log, registry settings (issue 6)
 
