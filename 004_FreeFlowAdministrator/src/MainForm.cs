@@ -160,12 +160,16 @@ namespace FreeFlowAdministrator
 		private void AddTopLevelNodes()
 		{
 			AddTopLevelNode(new ServerAdaptor(server));
-			// procedures, versions, libraries, forms, scripts, maps, stages, actions, roles (issue 5)
+			AddTopLevelNode(new LibrariesAdaptor(server.Libraries));
 
 			// users, alerts, folders, sessions, logs, authentication, reports, workflows, event log, registry settings (issue 6)
+			AddTopLevelNode(new UsersAdaptor(server.Users));
+			AddTopLevelNode(new FindFolderAdaptor(server));
 			AddTopLevelNode(new SessionsAdaptor(server.Sessions));
+			AddTopLevelNode(new DesignerLogAdaptor(server.DesignerLog));
 			AddTopLevelNode(new AuthenticationFailuresAdaptor(server.AuthenticationFailures));
 			AddTopLevelNode(new AuthenticationScriptsAdaptor(server.AuthenticationScripts));
+			AddTopLevelNode(new ReportsAdaptor(server.Reports));
 			AddTopLevelNode(new WorkflowsAdaptor(server.Workflows));
 			AddTopLevelNode(new EventLogAdaptor(new EventLog("Application")));
 			AddTopLevelNode(new RegistrySettingsAdaptor());

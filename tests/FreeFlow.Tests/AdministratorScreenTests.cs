@@ -32,6 +32,31 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void TheUsersNodeCountsAndListsEveryUser()
+		{
+			using (Server server = db.Connect())
+			{
+				UsersAdaptor users = new UsersAdaptor(server.Users);
+				Assert.Equal("Users (4)", users.Text);
+				Assert.Equal(new[] { "alice", "bob", "carol", "guest" }, Children(users));
+			}
+		}
+
+		[Fact]
+		public void AFoundFolderShowsItsChildFolders()
+		{
+			using (Server server = db.Connect())
+			{
+				Folder folder = server.GetFolder("F0001");
+				Assert.Equal("LV0001", new FolderAdaptor(folder).Text);
+				FoldersAdaptor children = new FoldersAdaptor(folder.ChildFolders);
+				Assert.Equal("Folders (1)", children.Text);
+				Assert.Equal(new[] { "EX0001" }, Children(children));
+				Assert.Null(server.GetFolder("F4242"));
+			}
+		}
+
+		[Fact]
 		public void AnAuthenticationScriptDeletedInTheTreeLeavesTheOtherCounted()
 		{
 			using (Server server = db.Connect())
@@ -63,6 +88,21 @@ namespace FreeFlow.Tests
 				Assert.Equal("Authentication Failures (2)", failures.Text);
 				failures.Clear();
 				Assert.Equal("Authentication Failures (0)", failures.Text);
+			}
+		}
+
+		[Fact]
+		public void AReportRunsFromItsNode()
+		{
+			using (Server server = db.Connect())
+			{
+				ReportsAdaptor reports = new ReportsAdaptor(server.Reports);
+				Assert.Contains("Locked folders", Children(reports));
+				Report locked = server.Reports.Single(r => r.Name == "Locked folders");
+				using (Control panel = new ReportAdaptor(locked).GetRenderer())
+				{
+					Assert.Equal("F0003", locked.ResultsDataTable.Rows[0]["Folder ID"].ToString().Trim());
+				}
 			}
 		}
 
