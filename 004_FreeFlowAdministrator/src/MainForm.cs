@@ -160,9 +160,9 @@ namespace FreeFlowAdministrator
 		private void AddTopLevelNodes()
 		{
 			AddTopLevelNode(new ServerAdaptor(server));
+			AddTopLevelNode(new ProceduresAdaptor(server.Procedures));
 			AddTopLevelNode(new LibrariesAdaptor(server.Libraries));
-
-			// users, alerts, folders, sessions, logs, authentication, reports, workflows, event log, registry settings (issue 6)
+			AddTopLevelNode(new RolesAdaptor(server.Roles));
 			AddTopLevelNode(new UsersAdaptor(server.Users));
 			AddTopLevelNode(new FindFolderAdaptor(server));
 			AddTopLevelNode(new SessionsAdaptor(server.Sessions));

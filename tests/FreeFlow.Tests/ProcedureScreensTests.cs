@@ -41,6 +41,21 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void AProcedureShowsItsMapsFormsRolesVersionsScriptsAndLog()
+		{
+			using (Server server = db.Connect())
+			{
+				TreeNode procedures = Node(new ProceduresAdaptor(server.Procedures));
+				Assert.Equal("Procedures (2)", procedures.Text);
+				TreeNode leave = Child(procedures, "Leave Request");
+				Assert.Equal(new[] { "Maps (1)", "Forms (2)", "Roles (2)", "Versions (2)", "Scripts (2)", "Designer Log (2)" }, Texts(leave));
+				Assert.IsType<ProcedureControl>(((Adaptor)leave.Tag).GetRenderer());
+				Assert.IsType<VersionControl>(((Adaptor)Child(Child(leave, "Versions (2)"), "2").Tag).GetRenderer());
+				Assert.Equal(new[] { "Days", "Balance" }, Texts(Child(Child(leave, "Forms (2)"), "LeaveForm")));
+			}
+		}
+
+		[Fact]
 		public void DeletingAVersionNodeDeletesItAndRecountsItsParent()
 		{
 			using (Server server = db.Connect())
@@ -66,6 +81,43 @@ namespace FreeFlow.Tests
 				Control control = ((Adaptor)version.Tag).GetRenderer();
 				DataGrid grid = control.Controls.OfType<DataGrid>().Single();
 				Assert.Equal(new[] { "Expense Claim", "Leave Request" }, ((System.Collections.IEnumerable)grid.DataSource).Cast<FreeFlow.Administration.Version>().Select(v => v.Name));
+			}
+		}
+
+		[Fact]
+		public void AMapShowsItsActionsStagesFoldersFormsVariablesAndLog()
+		{
+			using (Server server = db.Connect())
+			{
+				TreeNode map = Node(new MapAdaptor(server.Procedures[1].Maps[0]));
+				Assert.Equal(new[] { "Actions (1)", "Stages (3)", "Folders (2)", "Forms (2)", "Variables (2)", "Designer Log (2)" }, Texts(map));
+				TreeNode stages = Child(map, "Stages (3)");
+				Assert.IsType<StagesControl>(((Adaptor)stages.Tag).GetRenderer());
+				Assert.Equal(new[] { "Folders (1)", "Actions (4)" }, Texts(Child(stages, "Submitted (1 folders)")));
+			}
+		}
+
+		[Fact]
+		public void AnAdministrationMapShowsItsCreationActionsAsAdminForms()
+		{
+			using (Server server = db.Connect())
+			{
+				server.ExecuteNonQuery("INSERT INTO eMap (eMapName, eProcedureName, eTableName, eIsAdministration) VALUES ('LeaveAdmin', 'Leave Request', 'LeaveData', 1)");
+				server.ExecuteNonQuery("INSERT INTO eAction (eMapName, eActionName, eActionID, eStageName, eToStage, eUserPage, eActionType, eRemoveFromToDoList) VALUES ('LeaveAdmin', 'Reset balances', 1, '', '', 'ResetForm', 0, 0)");
+				TreeNode map = Node(new MapAdaptor(server.Maps.Single(m => m.Name == "LeaveAdmin")));
+				Assert.Equal(new[] { "Admin forms (1)", "Variables (2)", "Designer Log (2)" }, Texts(map));
+				Assert.Equal(new[] { "Reset balances" }, Texts(Child(map, "Admin forms (1)")));
+			}
+		}
+
+		[Fact]
+		public void ARoleNodeListsTheUsersHoldingIt()
+		{
+			using (Server server = db.Connect())
+			{
+				TreeNode roles = Node(new RolesAdaptor(server.Roles));
+				Assert.Equal(new[] { "bob", "carol" }, Texts(Child(roles, "Accounts (2 users)")));
+				Assert.Empty(Texts(Child(roles, "everybody (0 users)")));
 			}
 		}
 
