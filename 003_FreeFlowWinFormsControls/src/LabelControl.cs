@@ -35,6 +35,10 @@ namespace FreeFlow.WinFormsControls
 
 		protected override void OnPaintBackground(PaintEventArgs pevent)
 		{
+			// Mono ignores WS_EX_TRANSPARENT and would leave the background unpainted, so there
+			// the parent's colour is painted behind the text instead.
+			if (Type.GetType("Mono.Runtime") != null && Parent != null)
+				pevent.Graphics.Clear(Parent.BackColor);
 		}
 		
 		protected override void OnPaint(PaintEventArgs e)
