@@ -18,11 +18,6 @@ namespace FreeFlowAdministrator
 			Refresh();
 		}
 
-		public string LogName
-		{
-			get { return logName; }
-		}
-
 		public EventLogEntry this[int index]
 		{
 			get { return (EventLogEntry)InnerList[index]; }

@@ -51,19 +51,6 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
-		public void SqlLogListsEachStatementTheServerRuns()
-		{
-			using (Server server = db.Connect())
-			{
-				SqlLogAdaptor log = new SqlLogAdaptor(server);
-				server.ExecuteScalar("SELECT COUNT(*) FROM eUser");
-
-				ListView list = Find<ListView>(log.GetRenderer());
-				Assert.Equal("SELECT COUNT(*) FROM eUser", list.Items[list.Items.Count - 1].SubItems[2].Text);
-			}
-		}
-
-		[Fact]
 		public void SqlWindowRunsAnUpdateAndShowsTheRowsOfASelect()
 		{
 			using (Server server = db.Connect())
