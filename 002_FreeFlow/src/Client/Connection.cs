@@ -15,8 +15,8 @@ namespace FreeFlow.Client
 	[Serializable]
 	public class Connection : IGetAttachment
 	{
-		public const string UrlSetting = "FREEFLOW_ENGINE_URL";
-		public const string DefaultUrl = "http://127.0.0.1:18080/";
+		private const string UrlSetting = "FREEFLOW_ENGINE_URL";
+		private const string DefaultUrl = "http://127.0.0.1:18080/";
 
 		private string url;
 		private string session;
