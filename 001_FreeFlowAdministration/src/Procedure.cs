@@ -218,7 +218,7 @@ namespace FreeFlow.Administration {
 					safeName
 				));
 
-				// eProcedureLibrary rows are deleted only on schema V2 or later.
+				// eProcedureLibrary rows are deleted only on schema Version70 or later.
 				if ( Server.SchemaVersion >= SchemaVersion.Version70 ) {
 
 					Server.ExecuteNonQuery( trans, String.Format(
