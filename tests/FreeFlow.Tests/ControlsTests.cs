@@ -113,9 +113,20 @@ namespace FreeFlow.Tests
 			bool submitted = false;
 			control.OpenFolder += delegate(object sender, OpenFolderEventArgs e) { opened = e.FolderId; };
 			control.SubmitActionForm += delegate { submitted = true; };
-			control.Submit();
-			Assert.False(submitted);
-			Assert.Null(opened);
+			using (Show(control))
+			{
+				control.Submit();
+				Assert.False(submitted);
+				Assert.Null(opened);
+				// The error icon blinks on a timer (11 ticks of 250 ms under Mono) that must end
+				// while its window is still there.
+				for (DateTime end = DateTime.Now.AddSeconds(3.5); DateTime.Now < end; )
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+				control.Parent.Controls.Remove(control);
+			}
 
 			Find<TextControl>(control, "Customer").Text = "Hale";
 			control.Submit();

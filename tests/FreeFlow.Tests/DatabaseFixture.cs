@@ -4,6 +4,10 @@ using System.IO;
 using FreeFlow.Administration;
 using Xunit;
 
+// WinForms under Mono keeps one message loop for every window, so tests that show windows run one
+// at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FreeFlow.Tests
 {
 	/// <summary>
