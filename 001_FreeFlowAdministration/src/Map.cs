@@ -405,6 +405,9 @@ namespace FreeFlow.Administration
 			{
 				foreach (string table in new string[] { "eMap", "eStage", "eAction", "eStart", "eFolder", "eAlert", "eEvent" })
 					Server.ExecuteNonQuery(trans, "UPDATE " + table + " SET eMapName = ? WHERE eMapName = ?", name, oldName);
+				string oldKey = (int)AttachmentType.Map + "\t" + oldName + "\t";
+				Server.ExecuteNonQuery(trans, "UPDATE eAttachment SET eKey = ? + SUBSTRING(eKey, ?, 400) WHERE SUBSTRING(eKey, 1, ?) = ?",
+					(int)AttachmentType.Map + "\t" + name + "\t", oldKey.Length + 1, oldKey.Length, oldKey);
 				trans.Commit();
 			}
 			oldName = name;

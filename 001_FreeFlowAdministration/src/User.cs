@@ -288,7 +288,8 @@ namespace FreeFlow.Administration
 
 		#region IUpdatable, IRefreshable, IDeletable
 		/// <summary>
-		/// Writes the details and replaces the user's role assignments, in one transaction.
+		/// Writes the details, moves the user's attributes, alerts and reports-to links to a new name,
+		/// and replaces the user's role assignments, in one transaction.
 		/// </summary>
 		public void ApplyChanges()
 		{
@@ -298,6 +299,9 @@ namespace FreeFlow.Administration
 				Server.ExecuteNonQuery(transaction,
 					"UPDATE eUser SET eUserName = ?, eEmailAddress = ?, eDistinguishedName = ?, eDirectoryTree = ?, eReportsTo = ?, eDeliverAlertsByEmail = ? WHERE eUserName = ?",
 					name, emailAddress, distinguishedName, directoryTree, reportsTo, Convert.ToInt32(deliverAlertsByEmail), storedName);
+				Server.ExecuteNonQuery(transaction, "UPDATE eUser SET eReportsTo = ? WHERE eReportsTo = ?", name, storedName);
+				Server.ExecuteNonQuery(transaction, "UPDATE eAttribute SET eUserName = ? WHERE eUserName = ?", name, storedName);
+				Server.ExecuteNonQuery(transaction, "UPDATE eAlert SET eUserName = ? WHERE eUserName = ?", name, storedName);
 				Server.ExecuteNonQuery(transaction, "DELETE FROM eAssignment WHERE eUserName = ?", storedName);
 				foreach (string role in roles)
 					Server.ExecuteNonQuery(transaction, "INSERT INTO eAssignment (eRoleName, eUserName, eFolderID) VALUES (?, ?, ' ')", role, name);

@@ -59,6 +59,22 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void ARenamedMapKeepsItsAttachments()
+		{
+			using (Server server = db.Connect())
+			{
+				Map map = Leave(server);
+				map.Name = "Holiday";
+				map.ApplyChanges();
+			}
+			using (Server server = db.Connect())
+			{
+				Map map = server.Maps.Single(m => m.Name == "Holiday");
+				Assert.Equal(new[] { "calendar.txt" }, map.Attachments.Select(a => a.FileName));
+			}
+		}
+
+		[Fact]
 		public void DeletingAMapRemovesItsStagesAndActions()
 		{
 			using (Server server = db.Connect())

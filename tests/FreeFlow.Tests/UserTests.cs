@@ -69,6 +69,24 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void ARenamedUserKeepsAttributesAlertsAndReports()
+		{
+			using (Server server = db.Connect())
+			{
+				User alice = Find(server, "alice");
+				alice.Name = "alicia";
+				alice.ApplyChanges();
+			}
+			using (Server server = db.Connect())
+			{
+				User alicia = Find(server, "alicia");
+				Assert.Equal(new[] { "Department", "Phone" }, alicia.Attributes.Select(a => a.Name));
+				Assert.Equal(new[] { "F0001" }, alicia.ToDoList.Select(a => a.FolderId));
+				Assert.Equal("alicia", Find(server, "bob").ReportsTo);
+			}
+		}
+
+		[Fact]
 		public void PasswordsAreSetAndRandomOnesReturned()
 		{
 			using (Server server = db.Connect())
