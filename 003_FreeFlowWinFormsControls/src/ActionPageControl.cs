@@ -282,9 +282,10 @@ namespace FreeFlow.WinFormsControls
 		private void HandleForm()
 		{
 			// With no form, a confirm page shows only a prompt label. Any other page counts as
-			// submitted at once.
+			// submitted at once. Either way the previous page's controls and label go.
 			if (actionPage.Form == null)
 			{
+				formControl.Controls.Clear();
 				if (actionPage.Confirm)
 				{
 					Label label = new Label();

@@ -163,6 +163,22 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void AnAlertListKeepsItsTypeWhateverItsFilter()
+		{
+			Connection connection = LogOn("admin", "admin");
+			NewOrder(connection, "Watched", "1", "0").Submit();
+			AlertsList alerts = new AlertsList();
+			alerts.Connection = connection;
+			alerts.AlertListType = AlertType.Watch;
+			alerts.Filter = "eSubject LIKE '%Ink%' OR eSubject LIKE '%Toner%'";
+			alerts.RefreshItems();
+			Assert.Equal(0, alerts.RecordCount);
+			alerts.AlertListType = AlertType.ToDo;
+			alerts.RefreshItems();
+			Assert.NotEqual(0, alerts.RecordCount);
+		}
+
+		[Fact]
 		public void ImageAndStatusFieldsFetchTheirImages()
 		{
 			ActionPage page = NewOrder(LogOn("admin", "admin"), "Eve", "4", "0");

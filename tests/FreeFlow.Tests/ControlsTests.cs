@@ -144,6 +144,47 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void OneActionPageControlShowsEachActionsOwnPage()
+		{
+			Connection connection = LogOn();
+			ActionPageControl control = NewOrder(connection);
+			string opened = null;
+			bool submitted = false;
+			control.OpenFolder += delegate(object sender, OpenFolderEventArgs e) { opened = e.FolderId; };
+			control.SubmitActionForm += delegate { submitted = true; };
+			string[] ids = new string[3];
+			for (int i = 0; i < 3; i++)
+			{
+				control.StartBlankForm("Orders");
+				Find<TextControl>(control, "Customer").Text = "Page" + i;
+				control.Submit();
+				ids[i] = opened;
+			}
+			using (Show(control))
+			{
+				FormControl page = Find<FormControl>(control, "formControl");
+				control.StartAction(ids[0], "Review");
+				Find<MemoControl>(control, "Comment").Text = "Seen";
+				control.Submit();
+				control.StartAction(ids[1], "Approve");
+				Assert.Equal("Are you sure?", ((Control)Assert.Single(page.Controls)).Text);
+				control.Submit();
+				submitted = false;
+				control.StartAction(ids[2], "Reject");
+				Assert.True(submitted);
+				Assert.Empty(page.Controls);
+			}
+			FolderPage folder = new FolderPage();
+			folder.Connection = connection;
+			string[] stages = { "Reviewed", "Approved", "Rejected" };
+			for (int i = 0; i < 3; i++)
+			{
+				folder.FolderId = ids[i];
+				Assert.Equal(stages[i], folder.StageName);
+			}
+		}
+
+		[Fact]
 		public void AServerButtonRefillsTheFormAndTheStatusAndImageShowTheirPictures()
 		{
 			ActionPageControl control = NewOrder(LogOn());

@@ -72,6 +72,7 @@ namespace FreeFlow.Client
 				folderName = response.DocumentElement.GetAttribute("Folder");
 
 				XmlElement formLayout = response.DocumentElement["FormLayout"];
+				form = null;
 				if (formLayout != null)
 				{
 					form = new Form(formLayout, Connection);

@@ -19,7 +19,7 @@ namespace FreeFlow.Client
 		protected override string RequestData()
 		{
 			string where = "eAlertType = '" + AlertTypeStr() + "'";
-			if (Filter != null && Filter.Length > 0) where += " AND " + Filter;
+			if (Filter != null && Filter.Length > 0) where += " AND (" + Filter + ")";
 			return "<Where><![CDATA[ " + where + " ]]> </Where>";
 		}
 
