@@ -12,4 +12,6 @@ PGPASSWORD=freeflow /usr/lib/postgresql/15/bin/psql -q -h 127.0.0.1 -p "${FREEFL
 export ODBCSYSINI="$dir" ODBCINI="$dir/odbc.ini"
 # Mono keeps the Windows event log (the Event Log node) in this folder.
 export MONO_EVENTLOG_TYPE="${MONO_EVENTLOG_TYPE:-local:/tmp/freeflow-eventlog}"
+# Windows always has the Application log; Mono's local one has it once its folder is there.
+case "$MONO_EVENTLOG_TYPE" in local:*) mkdir -p "${MONO_EVENTLOG_TYPE#local:}/Application" ;; esac
 exec mono "$exe"
