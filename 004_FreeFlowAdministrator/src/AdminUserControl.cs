@@ -48,6 +48,15 @@ namespace FreeFlowAdministrator
 			}
 		}
 
+		/// <summary>
+		/// The number typed into the box, kept within its range. Mono's NumericUpDown misses the
+		/// first edit after its value was set from code, so its Value would not show that edit.
+		/// </summary>
+		public static int TypedValue(NumericUpDown box)
+		{
+			return (int)Math.Max(box.Minimum, Math.Min(box.Maximum, decimal.Parse(box.Text)));
+		}
+
 		#region Component Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify

@@ -251,9 +251,14 @@ namespace FreeFlowAdministrator
 					count++;
 				}
 			}
+			// Mono's CurrencyManager is not told of removals from a list that raises no ListChanged,
+			// so its position stays past the end until it is refreshed.
+			((CurrencyManager)bm).Refresh();
 
-			// -1 clears the current row, since it may have been removed.
-			this.CurrentRowIndex = -1;
+			// -1 clears the current row, since it may have been removed. Mono's grid throws on
+			// that when no row is left.
+			if (bm.Count > 0)
+				this.CurrentRowIndex = -1;
 
 			RefreshGrid();
 			return count;

@@ -606,7 +606,7 @@ namespace FreeFlowAdministrator
 			this.priorityLabel.Name = "priorityLabel";
 			this.priorityLabel.Size = new System.Drawing.Size(64, 20);
 			this.priorityLabel.TabIndex = 39;
-			this.priorityLabel.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			// Left aligned: Mono's NumericUpDown draws no right-aligned text.
 			// 
 			// label4
 			// 
@@ -1327,9 +1327,8 @@ namespace FreeFlowAdministrator
 				// call. The returned text becomes the success message, while any other action
 				// returns null and so has no message.
 				folder.Category = categoryTextBox.Text;
-				// The spinner limits the value to 0 to 9 (its maximum is 9), so the cast never
-				// truncates.
-				folder.Priority = (int)priorityLabel.Value;
+				// The spinner limits the value to 0 to 9 (its maximum is 9).
+				folder.Priority = TypedValue(priorityLabel);
 				folder.Subject = subjectLabel.Text;
 				folder.Name = nameLabel.Text;
 				folder.ApplyChanges();

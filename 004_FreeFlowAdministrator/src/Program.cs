@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using FreeFlow.Administration;
 
@@ -13,6 +14,12 @@ namespace FreeFlowAdministrator
 		public static void Main()
 		{
 			Application.EnableVisualStyles();
+			// Mono's own handler of an exception on the window's thread prints it and ends the
+			// program; Windows shows it and goes on.
+			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+			{
+				MessageBox.Show(e.Exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			};
 			using (Server server = new Server())
 			{
 				using (LoginForm login = new LoginForm(server))

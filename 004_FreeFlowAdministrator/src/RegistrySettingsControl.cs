@@ -977,34 +977,34 @@ namespace FreeFlowAdministrator
 			// the failure keep their new values.
 			try
 			{
-				// The values are whole numbers between 0 and 100000, so Convert.ToInt32 neither
-				// rounds nor overflows.
-				registrySettings.ScriptTimeout = Convert.ToInt32(scriptTimeoutTextBox.Value);
-				registrySettings.JScriptNetScriptTimeout = Convert.ToInt32(jscriptNetTimeoutTextBox.Value);
+				// The values are whole numbers between 0 and 100000, so they neither round nor
+				// overflow.
+				registrySettings.ScriptTimeout = AdminUserControl.TypedValue(scriptTimeoutTextBox);
+				registrySettings.JScriptNetScriptTimeout = AdminUserControl.TypedValue(jscriptNetTimeoutTextBox);
 				registrySettings.ActivateCallerId = activateCallerIdCheckBox.Checked;
-				registrySettings.QueryTimeout = Convert.ToInt32(queryTimeoutTextBox.Value);
-				registrySettings.LoginTimeout = Convert.ToInt32(loginTimeoutTextBox.Value);
+				registrySettings.QueryTimeout = AdminUserControl.TypedValue(queryTimeoutTextBox);
+				registrySettings.LoginTimeout = AdminUserControl.TypedValue(loginTimeoutTextBox);
 				registrySettings.CaseSensitiveAuthentication = forceCaseSensitiveAuthenticationCheckBox.Checked;
 				registrySettings.CaseSensitiveRoleEvaluation = forceCaseSensitiveRolesCheckBox.Checked;
 				registrySettings.FireWhenChangedOnSubmit = fireWhenchangedOnSubmitCheckBox.Checked;
 				registrySettings.StaticRoleResolution = staticRoleResolutionCheckBox.Checked;
-				registrySettings.MaximumSimultaneousAsynchronousJobs = Convert.ToInt32(asyncJobsTextBox.Value);
+				registrySettings.MaximumSimultaneousAsynchronousJobs = AdminUserControl.TypedValue(asyncJobsTextBox);
 				registrySettings.AllowGuestUserToRaiseFlag = allowGuestUserToRaiseFlagCheckBox.Checked;
 				registrySettings.EngineName = engineNameTextBox.Text;
 				registrySettings.BaseUrl = baseUrlTextBox.Text;
 				registrySettings.LogEventLogEntriesToFile = logToFileCheckBox.Checked;
 				registrySettings.LogFile = eventLogFileTextBox.Text;
 				registrySettings.PrecompileJScriptNet = precompileCheckBox.Checked;
-				registrySettings.WorkflowTimeout = Convert.ToInt32(wfTimeoutTextBox.Value);
+				registrySettings.WorkflowTimeout = AdminUserControl.TypedValue(wfTimeoutTextBox);
 				registrySettings.EmailConnectionString = emailConnectionString.Text;
 				registrySettings.EventManagerEnabled = eventManagerEnabled.Checked;
-				registrySettings.EventManagerBatchSize = Convert.ToInt32(eventManagerBatchSize.Value);
-				registrySettings.EventManagerPollInterval = Convert.ToInt32(eventManagerPollInterval.Value);
-				registrySettings.EventManagerThreadCount = Convert.ToInt32(eventManagerThreadCount.Value);
+				registrySettings.EventManagerBatchSize = AdminUserControl.TypedValue(eventManagerBatchSize);
+				registrySettings.EventManagerPollInterval = AdminUserControl.TypedValue(eventManagerPollInterval);
+				registrySettings.EventManagerThreadCount = AdminUserControl.TypedValue(eventManagerThreadCount);
 				registrySettings.AlertGeneratorEnabled = alertGeneratorEnabled.Checked;
-				registrySettings.AlertGeneratorBatchSize = Convert.ToInt32(alertGeneratorBatchSize.Value);
-				registrySettings.AlertGeneratorPollInterval = Convert.ToInt32(alertGeneratorPollInterval.Value);
-				registrySettings.AlertGeneratorThreadCount = Convert.ToInt32(alertGeneratorThreadCount.Value);
+				registrySettings.AlertGeneratorBatchSize = AdminUserControl.TypedValue(alertGeneratorBatchSize);
+				registrySettings.AlertGeneratorPollInterval = AdminUserControl.TypedValue(alertGeneratorPollInterval);
+				registrySettings.AlertGeneratorThreadCount = AdminUserControl.TypedValue(alertGeneratorThreadCount);
 				return "The changes have been successfully saved";
 			}
 			catch (UnauthorizedAccessException)

@@ -523,14 +523,14 @@ namespace FreeFlowAdministrator
             using(new CursorHandler())
             {
                 server.Name = nameTextBox.Text;
-                // The casts drop the decimal part, but the designer sets no decimal places, so the
-                // values are whole minutes within the designer's minimum and maximum.
-                server.FolderLockTimeout = (int)folderLockTimeoutTextBox.Value;
-                server.SessionTimeout = (int)sessionTimeoutTextBox.Value;
+                // The designer sets no decimal places, so the values are whole minutes within the
+                // designer's minimum and maximum.
+                server.FolderLockTimeout = TypedValue(folderLockTimeoutTextBox);
+                server.SessionTimeout = TypedValue(sessionTimeoutTextBox);
                 server.GuestUserName = guestUserNameTextBox.Text;
                 // Every field is written back even when it is hidden for the current schema, so a
                 // hidden field sends back whatever LoadServerSettings placed in it.
-                server.KeepAliveInterval = (int)keepAliveIntervalTextBox.Value;
+                server.KeepAliveInterval = TypedValue(keepAliveIntervalTextBox);
                 server.NotificationFormula = notificationFormulaTextBox.Text;
                 server.EnableDeletionAlerts = enableDeletionAlerts.Checked;
                 server.EnableAlertGeneration = enableAlertGeneration.Checked;

@@ -132,8 +132,9 @@ namespace FreeFlowAdministrator
 					{
 						if (reader.FieldCount == 0)
 						{
-							resultsGrid.DataSource = null;
+							// Mono's grid paints the columns it last laid out, so they go while it is bound.
 							resultsGrid.ClearColumns();
+							resultsGrid.DataSource = null;
 							return reader.RecordsAffected + " rows affected";
 						}
 						DataTable table = new DataTable("Results");

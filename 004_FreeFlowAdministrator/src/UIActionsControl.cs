@@ -226,7 +226,21 @@ namespace FreeFlowAdministrator
 		// panel (a delete, or a reload of the tree) runs once the click is over.
 		void DeferAction(object sender, System.EventArgs e)
 		{
-			BeginInvoke(new EventHandler(ExecuteAction), new object[] { sender, e });
+			BeginInvoke(new EventHandler(ExecuteDeferredAction), new object[] { sender, e });
+		}
+
+		// Mono keeps what a BeginInvoke'd call throws, so it is handed to WinForms' handler as a
+		// click's exception would be.
+		void ExecuteDeferredAction(object sender, System.EventArgs e)
+		{
+			try
+			{
+				ExecuteAction(sender, e);
+			}
+			catch (Exception exception)
+			{
+				Application.OnThreadException(exception);
+			}
 		}
 
 		void ExecuteAction(object sender, System.EventArgs e)

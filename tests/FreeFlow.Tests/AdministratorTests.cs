@@ -45,6 +45,23 @@ namespace FreeFlow.Tests
 			Application.DoEvents();
 		}
 
+		// What an action hands to the WinForms handler of exceptions on the window's thread.
+		private static Exception ErrorShownBy(System.Action run)
+		{
+			Exception shown = null;
+			System.Threading.ThreadExceptionEventHandler handler = delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { shown = e.Exception; };
+			Application.ThreadException += handler;
+			try
+			{
+				run();
+			}
+			finally
+			{
+				Application.ThreadException -= handler;
+			}
+			return shown;
+		}
+
 		private static TreeNode Node(TreeView tree, string text)
 		{
 			return tree.Nodes.Cast<TreeNode>().First(n => n.Text.StartsWith(text));
@@ -61,6 +78,86 @@ namespace FreeFlow.Tests
 
 				DataTable rows = (DataTable)Find<ExtendedDataGrid>(window.GetRenderer()).DataSource;
 				Assert.Equal("visitor", rows.Rows[0][0]);
+			}
+		}
+
+		[Fact]
+		public void AnActionThatFailsHandsItsErrorToTheWindowsHandler()
+		{
+			using (Server server = db.Connect())
+			using (MainForm form = new MainForm(server))
+			{
+				form.Show();
+				Find<TreeView>(form).SelectedNode = Node(Find<TreeView>(form), "FreeFlow");
+				Find<TextBox>(form, t => t.Name == "guestUserNameTextBox").Text = new string('g', 65);
+				Assert.IsAssignableFrom<System.Data.Common.DbException>(ErrorShownBy(() => ClickAction(form, "Apply changes")));
+			}
+		}
+
+		[Fact]
+		public void AnUpdateAfterASelectEmptiesTheGridOfTheSqlWindow()
+		{
+			using (Server server = db.Connect())
+			using (MainForm form = new MainForm(server))
+			{
+				form.Show();
+				Find<TreeView>(form).SelectedNode = Node(Find<TreeView>(form), "SQL Window");
+				TextBox sql = Find<TextBox>(form, t => t.Multiline);
+				ExtendedDataGrid grid = Find<ExtendedDataGrid>(form);
+				sql.Text = "SELECT eUserName FROM eUser";
+				ClickAction(form, "Execute");
+				grid.Refresh();
+				sql.Text = "UPDATE eUser SET eEmailAddress = eEmailAddress WHERE eUserName = 'bob'";
+				ClickAction(form, "Execute");
+				grid.Refresh();
+
+				Assert.Null(grid.DataSource);
+				Assert.NotNull(Find<Label>(form, l => l.Text == "1 rows affected"));
+			}
+		}
+
+		[Fact]
+		public void DeletingTheLastRowsOfAGridLeavesItEmptyWithoutAsking()
+		{
+			bool asked = false;
+			// Mono's grid asks in a message box when it cannot end the edit of its current row.
+			Timer closer = new Timer();
+			closer.Interval = 500;
+			closer.Tick += delegate { foreach (System.Windows.Forms.Form open in Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToArray()) { asked = true; open.Close(); } };
+			closer.Start();
+			using (closer)
+			using (Server server = db.Connect())
+			using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+			{
+				form.Controls.Add(new UserAdaptor(server.Users.Single(u => u.Name == "alice")).GetRenderer());
+				form.Show();
+				TabControl tabs = Find<TabControl>(form);
+				tabs.SelectedTab = tabs.TabPages["attributesPage"];
+				ExtendedDataGrid grid = Find<ExtendedDataGrid>(form, g => g.Name == "attributesGrid");
+				grid.CurrentRowIndex = 1;
+				grid.Select(1);
+				Assert.Null(ErrorShownBy(() => ClickAction(form, "Delete selected attributes")));
+				grid.Select(0);
+				Assert.Null(ErrorShownBy(() => ClickAction(form, "Delete selected attributes")));
+
+				Assert.False(asked);
+				Assert.Equal(0, grid.BindingContext[grid.DataSource].Count);
+				Assert.Equal(0, (int)server.ExecuteScalar("SELECT COUNT(*) FROM eAttribute WHERE eUserName = 'alice'"));
+			}
+		}
+
+		[Fact]
+		public void ANumberTypedIntoTheEngineSettingsIsWhatApplyStores()
+		{
+			new RegistrySettings().AlertGeneratorPollInterval = 0;
+			using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+			{
+				form.Controls.Add(new RegistrySettingsAdaptor().GetRenderer());
+				form.Show();
+				// A key typed into the box changes the text of the box inside it.
+				Find<TextBox>(Find<NumericUpDown>(form, n => n.Name == "alertGeneratorPollInterval")).Text = "7";
+				ClickAction(form, "Apply changes");
+				Assert.Equal(7, new RegistrySettings().AlertGeneratorPollInterval);
 			}
 		}
 
