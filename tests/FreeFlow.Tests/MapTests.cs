@@ -44,7 +44,7 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
-		public void ARenameIsAppliedToTheMapAndItsFolders()
+		public void ARenameIsAppliedToTheMapItsFoldersAndItsAttachments()
 		{
 			using (Server server = db.Connect())
 			{
@@ -55,17 +55,6 @@ namespace FreeFlow.Tests
 				Assert.Equal(3, map.Stages.Count);
 				Assert.Equal("Holiday", server.GetFolder("F0001").MapName);
 				Assert.Equal(0, Convert.ToInt32(server.ExecuteScalar("SELECT COUNT(*) FROM eAction WHERE eMapName = 'Leave'")));
-			}
-		}
-
-		[Fact]
-		public void ARenamedMapKeepsItsAttachments()
-		{
-			using (Server server = db.Connect())
-			{
-				Map map = Leave(server);
-				map.Name = "Holiday";
-				map.ApplyChanges();
 			}
 			using (Server server = db.Connect())
 			{
