@@ -144,7 +144,7 @@ namespace FreeFlowAdministrator
 				int deleted = failuresList.DeleteEntriesOlderThan(30);
 				// Clears the current row before redrawing, since the old index may point past the
 				// end of the shorter list.
-				designerLogGrid.CurrentRowIndex = -1;
+				designerLogGrid.ClearCurrentRow();
 				designerLogGrid.RefreshGrid();
 				OnRefreshRequired();
 				// Reports the count, e.g. "12 entries deleted".

@@ -144,7 +144,7 @@ namespace FreeFlowAdministrator
 			using (new CursorHandler())
 			{
 				int deleted = ((DesignerLog)designerLogGrid.DataSource).DeleteEntriesOlderThan(30);
-				designerLogGrid.CurrentRowIndex = -1;
+				designerLogGrid.ClearCurrentRow();
 				designerLogGrid.RefreshGrid();
 				OnRefreshRequired();
 				return deleted.ToString() + " entries deleted";

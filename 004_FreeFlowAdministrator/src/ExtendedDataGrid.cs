@@ -251,17 +251,26 @@ namespace FreeFlowAdministrator
 					count++;
 				}
 			}
-			// Mono's CurrencyManager is not told of removals from a list that raises no ListChanged,
-			// so its position stays past the end until it is refreshed.
-			((CurrencyManager)bm).Refresh();
 
-			// -1 clears the current row, since it may have been removed. Mono's grid throws on
-			// that when no row is left.
-			if (bm.Count > 0)
-				this.CurrentRowIndex = -1;
+			// -1 clears the current row, since it may have been removed.
+			ClearCurrentRow();
 
 			RefreshGrid();
 			return count;
+		}
+
+		/// <summary>
+		/// Clears the current row once rows have gone from the list behind the grid.
+		/// </summary>
+		public void ClearCurrentRow()
+		{
+			// Mono's CurrencyManager is not told of removals from a list that raises no ListChanged,
+			// so its position stays past the end until it is refreshed.
+			BindingManagerBase bm = BindingContext[DataSource];
+			((CurrencyManager)bm).Refresh();
+			// Mono's grid throws on -1 when no row is left.
+			if (bm.Count > 0)
+				CurrentRowIndex = -1;
 		}
 
 		public void CopyToClipboard()

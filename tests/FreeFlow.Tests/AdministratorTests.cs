@@ -147,6 +147,21 @@ namespace FreeFlow.Tests
 		}
 
 		[Fact]
+		public void DeletingOldEntriesThatAreTheWholeDesignerLogEmptiesIt()
+		{
+			using (Server server = db.Connect())
+			using (MainForm form = new MainForm(server))
+			{
+				server.ExecuteNonQuery(null, "UPDATE eLog SET eTime = ?", DateTime.Now.AddDays(-60));
+				form.Show();
+				TreeView tree = Find<TreeView>(form);
+				tree.SelectedNode = Node(tree, "Designer Log");
+				Assert.Null(ErrorShownBy(() => ClickAction(form, "Delete old entries")));
+				Assert.Equal("Designer Log (0)", tree.SelectedNode.Text);
+			}
+		}
+
+		[Fact]
 		public void ANumberTypedIntoTheEngineSettingsIsWhatApplyStores()
 		{
 			new RegistrySettings().AlertGeneratorPollInterval = 0;
