@@ -109,7 +109,9 @@ namespace FreeFlow.Administration
 		/// <param name="dsn">ODBC Data-source-name</param>
 		public void Connect(string userName, string password, string dsn)
 		{
-			// default is the older Odbc connection
+			// default is the older Odbc connection; a connection from an earlier call is released
+			if (connection != null)
+				connection.Dispose();
 			connection = new OdbcConnection();
 
 			// This produces an ODBC string such as "UID=u;PWD=p;DSN=d". The values are inserted
@@ -130,6 +132,8 @@ namespace FreeFlow.Administration
 		/// <param name="connectionString">The database connection string.</param>
 		public void Connect(string connectionString)
 		{
+			if (connection != null)
+				connection.Dispose();
 			this.connection = new OleDbConnection();
 			InternalConnect(connectionString);
 			datasource = ((OleDbConnection)connection).DataSource;
@@ -451,13 +455,15 @@ namespace FreeFlow.Administration
 		public object ExecuteScalar(IDbTransaction transaction, string sql)
 		{
 			EnsureConnectionOpen();
-			IDbCommand command = CreateCommand();
-			command.Transaction = transaction;
-			command.CommandText = sql;
-			TriggerSqlExecutingEvent(sql);
-			object obj = command.ExecuteScalar();
-			TriggerSqlExecutedEvent(sql);
-			return obj;
+			using (IDbCommand command = CreateCommand())
+			{
+				command.Transaction = transaction;
+				command.CommandText = sql;
+				TriggerSqlExecutingEvent(sql);
+				object obj = command.ExecuteScalar();
+				TriggerSqlExecutedEvent(sql);
+				return obj;
+			}
 		}
 
 		/// <summary>
@@ -947,18 +953,20 @@ namespace FreeFlow.Administration
 				// The key is the numeric type, owner and file joined by tabs. GetAttachment and
 				// DeleteAttachment build the same form and must stay in step with this one.
 				ExecuteNonQuery(trans, string.Format("DELETE FROM eAttachment WHERE eKey='{0}\t{1}\t{2}'", (int)type, DatabaseAware.SqlEscape(owner), DatabaseAware.SqlEscape(file)));
-				IDbCommand command = CreateCommand();
-				command.Transaction = trans;
-				// eSize is the length after any Jscript encoding, so it counts stored bytes rather
-				// than the caller's original bytes. The contents go through a positional '?'
-				// parameter, which both OLE DB and ODBC accept.
-				command.CommandText = string.Format("INSERT INTO eAttachment (eKey, eContents, eSize) VALUES ('{0}\t{1}\t{2}', ?, {3})", (int)type, DatabaseAware.SqlEscape(owner), DatabaseAware.SqlEscape(file), data.Length);
-				IDataParameter p = CreateParameter();
-				p.Value = data;
-				p.DbType = DbType.Binary;
-				p.Direction = ParameterDirection.Input;
-				command.Parameters.Add(p);
-				command.ExecuteNonQuery();
+				using (IDbCommand command = CreateCommand())
+				{
+					command.Transaction = trans;
+					// eSize is the length after any Jscript encoding, so it counts stored bytes rather
+					// than the caller's original bytes. The contents go through a positional '?'
+					// parameter, which both OLE DB and ODBC accept.
+					command.CommandText = string.Format("INSERT INTO eAttachment (eKey, eContents, eSize) VALUES ('{0}\t{1}\t{2}', ?, {3})", (int)type, DatabaseAware.SqlEscape(owner), DatabaseAware.SqlEscape(file), data.Length);
+					IDataParameter p = CreateParameter();
+					p.Value = data;
+					p.DbType = DbType.Binary;
+					p.Direction = ParameterDirection.Input;
+					command.Parameters.Add(p);
+					command.ExecuteNonQuery();
+				}
 				trans.Commit();
 			}
 		}
