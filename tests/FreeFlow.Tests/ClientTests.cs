@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Xml;
 using FreeFlow.Client;
 using Xunit;
 
@@ -130,6 +131,14 @@ namespace FreeFlow.Tests
 			Assert.Contains("'Customer'", refused.Message);
 			page.Form.Field("Customer").Value = "Dale";
 			page.Validate();
+
+			// An empty optional date passes its bounds; one before the earliest does not.
+			XmlDocument bounds = new XmlDocument();
+			bounds.LoadXml("<FieldOutputList><FieldOutput Field='Due' Earliest='2030-01-01' /></FieldOutputList>");
+			page.Form.FillValues(bounds.DocumentElement);
+			page.Validate();
+			page.Form.Field("Due").Value = "2029-12-31";
+			Assert.Contains("'Due'", Assert.Throws<FreeFlowException>(() => page.Validate()).Message);
 		}
 
 		[Fact]

@@ -39,10 +39,10 @@ namespace FreeFlow.Client
 				if (DateTime == Constants.NullDateTime) return FieldMustBeCompleted;
 			}
 
-			if (earliest != Constants.NullDateTime)
+			if (earliest != Constants.NullDateTime && DateTime != Constants.NullDateTime)
 				if (DateTime < earliest) return "Field's value is less than the earliest of " + earliest.ToString();
 
-			if (latest != Constants.NullDateTime)
+			if (latest != Constants.NullDateTime && DateTime != Constants.NullDateTime)
 				if (DateTime > latest) return "Field's value is greater than the latest of " + latest.ToString();
 
 			return base.GetValidationMessage();

@@ -187,6 +187,7 @@ namespace FreeFlow.Client {
 
                 // Adjust so that we have a point based font that looks the same on screen (when properly re-sized to a DPI appropriate monitor resolution).
                 int ptSize = (int)Math.Round(pixelSizedFont.SizeInPoints);
+                pixelSizedFont.Dispose();
                 // The size is rounded to whole points, so the result can differ slightly from the
                 // pixel size it came from.
                 Font pointSizedFont = new Font(name, ptSize, style, GraphicsUnit.Point);

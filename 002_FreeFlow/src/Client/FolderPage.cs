@@ -154,9 +154,8 @@ namespace FreeFlow.Client
                     form.Page = this;
                     // only fill the one form for which we have the values
                     form.FillValues(responseXml.DocumentElement["FieldOutputList"]);
-                    // Hashtable.Add throws if a form with this name is already stored, so the same
-                    // form must not be loaded twice.
-                    forms.Add(form.Name, form);
+                    // A form with this name that is already stored is replaced.
+                    forms[form.Name] = form;
                 }
 
                 // Actions are replaced, not merged, on every request.
