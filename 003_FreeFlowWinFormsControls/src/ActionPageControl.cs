@@ -285,7 +285,8 @@ namespace FreeFlow.WinFormsControls
 			// submitted at once. Either way the previous page's controls and label go.
 			if (actionPage.Form == null)
 			{
-				formControl.Controls.Clear();
+				while (formControl.Controls.Count > 0)
+					formControl.Controls[0].Dispose();
 				if (actionPage.Confirm)
 				{
 					Label label = new Label();

@@ -26,18 +26,20 @@ namespace FreeFlow.WinFormsControls
 		public void Fill(Field field)
 		{
 			DropDownField ddField = (DropDownField)field;
-
-		    // The handler is removed during the rebuild so filling does not raise Refill. Removing
-		    // a handler that was never added has no effect.
-		    SelectedIndexChanged -= new EventHandler(dropdownControl_SelectedIndexChanged);
-			Items.Clear();
-			for (int index = 0; index < ddField.OptionCount; index++)
+			if (ddField != null)
 			{
-				Items.Add(ddField.Option(index));
+				// The handler is removed during the rebuild so filling does not raise Refill. Removing
+				// a handler that was never added has no effect.
+				SelectedIndexChanged -= new EventHandler(dropdownControl_SelectedIndexChanged);
+				Items.Clear();
+				for (int index = 0; index < ddField.OptionCount; index++)
+				{
+					Items.Add(ddField.Option(index));
+				}
+				if (ddField.Value != null) 
+					this.SelectedIndex = Items.IndexOf(ddField.Value);
+				SelectedIndexChanged += new EventHandler(dropdownControl_SelectedIndexChanged);
 			}
-			if (ddField.Value != null) 
-                this.SelectedIndex = Items.IndexOf(ddField.Value);
-            SelectedIndexChanged += new EventHandler(dropdownControl_SelectedIndexChanged);
 		}
 
 		public void FillField(Field field)

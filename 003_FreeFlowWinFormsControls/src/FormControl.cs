@@ -162,7 +162,7 @@ namespace FreeFlow.WinFormsControls
         {
            this.components = new System.ComponentModel.Container();
            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-           this.errorProvider = new System.Windows.Forms.ErrorProvider();
+           this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
            this.errorProvider.ContainerControl = this;
            this.AutoScroll = true;
            this.Name = "FormControl";
@@ -539,8 +539,9 @@ namespace FreeFlow.WinFormsControls
                 this.Font = form.Font;
                 this.ForeColor = form.FontColor;
 
-                // Clear out any old fields:
-                this.Controls.Clear();
+                // Clear out any old fields (disposing each removes it):
+                while (this.Controls.Count > 0)
+                    this.Controls[0].Dispose();
 
                 // Create controls for the fields:
                 for (int fieldIndex = 0; (fieldIndex < form.FieldCount); fieldIndex = (fieldIndex + 1))

@@ -44,8 +44,8 @@ namespace FreeFlow.WinFormsControls
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			using (SolidBrush brush = new SolidBrush(ForeColor))
+			using (StringFormat stringFormat = new StringFormat())
 			{
-				StringFormat stringFormat = new StringFormat();
 				stringFormat.Alignment = alignment;
 				stringFormat.FormatFlags |= StringFormatFlags.NoClip;
 				Rectangle paintRectangle = ClientRectangle;

@@ -28,6 +28,8 @@ namespace FreeFlow.WinFormsControls
                 // image's lifetime.
                 MemoryStream stream = new MemoryStream(imageStream);
                 Bitmap bitmap = new Bitmap(stream);
+                if (this.Image != null)
+                    this.Image.Dispose();
                 this.Image = bitmap;
                 this.Width = bitmap.Width;
                 this.Height = bitmap.Height;

@@ -71,6 +71,8 @@ namespace FreeFlow.Tests
 				Assert.IsType<ImageControl>(Find<Control>(formControl, "Logo"));
 				Assert.IsType<RuleControl>(Find<Control>(formControl, "TopRule"));
 				Find<TextControl>(formControl, "Customer").Text = "Zed";
+				// A drop-down filled with no field keeps what it shows, as the other controls do.
+				Find<DropDownControl>(formControl, "Product").Fill(null);
 				Find<DropDownControl>(formControl, "Product").SelectedItem = "Toner";
 				Find<ListControl>(formControl, "Colour").SelectedItem = "Red";
 				DateTimeControl due = Find<DateTimeControl>(formControl, "Due");
