@@ -591,6 +591,7 @@ namespace FreeFlowAdministrator
 				map.ApplyChanges();
 				map.Refresh();
 				LoadMap(map);
+				OnRefreshRequired();
 
 				message = "The changes have been successfully saved";
 			}

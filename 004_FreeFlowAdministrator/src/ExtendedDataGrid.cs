@@ -41,8 +41,8 @@ namespace FreeFlowAdministrator
 		}
 
 		/// <summary>
-		/// Setting the source to null and back forces a rebind. For an IBindingList, its current
-		/// sort is then applied again.
+		/// Setting the source to null and back forces a rebind. For a sorted IBindingList, its
+		/// current sort is then applied again.
 		/// </summary>
 		public void RefreshGrid()
 		{
@@ -50,7 +50,7 @@ namespace FreeFlowAdministrator
 			DataSource = null;
 			DataSource = o;
 
-			if (DataSource is IBindingList)
+			if (DataSource is IBindingList && ((IBindingList)DataSource).IsSorted)
 			{
 				IBindingList list = (IBindingList)DataSource;
 				list.ApplySort(list.SortProperty, list.SortDirection);

@@ -1069,11 +1069,11 @@ namespace FreeFlowAdministrator
 			}
 			stageLabel.Text = folder.StageName;
 			// Folder's parent
+			noParentImage.Visible = false;
 			if (folder.GetParent() == null) 
 			{
 				parentLabel.Text = folder.ParentFolderId;
-				// noParentImage is only ever set to visible here. Reloading a different folder
-				// does not hide an image that is already showing.
+				// The image shows only while the named parent folder is missing.
 				if (folder.ParentFolderId != null && folder.ParentFolderId.Trim().Length > 0) 
 				{ 
 					noParentImage.Visible = true;

@@ -1062,10 +1062,14 @@ namespace FreeFlowAdministrator
 		}
 		private void WaitForStatus(ServiceControllerStatus status)
 		{
-			// This has no timeout. If the service never reaches the requested state, the wait
-			// never ends, the callback never runs, and the status label keeps showing "Starting"
-			// or "Stopping".
-			engineService.WaitForStatus(status);
+			// After a minute the callback runs all the same and shows whatever state the service is in.
+			try
+			{
+				engineService.WaitForStatus(status, TimeSpan.FromMinutes(1));
+			}
+			catch (System.ServiceProcess.TimeoutException)
+			{
+			}
 		}
 		private void WaitedCallBack(IAsyncResult result)
 		{

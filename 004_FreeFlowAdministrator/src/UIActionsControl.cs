@@ -171,7 +171,12 @@ namespace FreeFlowAdministrator
 				buttonPanel.SuspendLayout();
 				try
 				{
-					buttonPanel.Controls.Clear();
+					// Disposing each old label removes it from the panel.
+					while (buttonPanel.Controls.Count > 0)
+					{
+						toolTip.SetToolTip(buttonPanel.Controls[0], null);
+						buttonPanel.Controls[0].Dispose();
+					}
 					// Labels dock to Top, and the control added last ends up topmost, so adding in
 					// reverse shows actions[0] first.
 					if (actions != null)
@@ -257,6 +262,8 @@ namespace FreeFlowAdministrator
 				// A null or empty result hides the alerts panel.
 				SetFeedback(result);
 			}
+			else if (label.Tag is EventHandler)
+				((EventHandler)label.Tag)(sender, e);
 		}
 
 		public void SetFeedback(string text)
@@ -265,11 +272,13 @@ namespace FreeFlowAdministrator
 			resultLabel.Text = text;
 			if (!resultLabel.IsDisposed)
 			{
-				Graphics graphics = resultLabel.CreateGraphics();
-				// Height is measured wrapped at the label width, plus the 32 px header; text
-				// measuring 26 px high gives a 58 px panel.
-				SizeF size = graphics.MeasureString(text, resultLabel.Font, resultLabel.Width);
-				alertsPanel.Height = (int) size.Height + alertHeaderPanel.Height;
+				using (Graphics graphics = resultLabel.CreateGraphics())
+				{
+					// Height is measured wrapped at the label width, plus the 32 px header; text
+					// measuring 26 px high gives a 58 px panel.
+					SizeF size = graphics.MeasureString(text, resultLabel.Font, resultLabel.Width);
+					alertsPanel.Height = (int) size.Height + alertHeaderPanel.Height;
+				}
 			}
 		}
 	}

@@ -70,10 +70,15 @@ namespace System.ServiceProcess
 			SetStatus(ServiceControllerStatus.Stopped);
 		}
 
-		public void WaitForStatus(ServiceControllerStatus desiredStatus)
+		public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
 		{
+			DateTime end = DateTime.Now + timeout;
 			while (Status != desiredStatus)
+			{
+				if (DateTime.Now > end)
+					throw new TimeoutException("The service did not reach the " + desiredStatus + " state in time.");
 				Thread.Sleep(100);
+			}
 		}
 
 		private void SetStatus(ServiceControllerStatus status)
@@ -82,6 +87,13 @@ namespace System.ServiceProcess
 			{
 				states[serviceName] = status;
 			}
+		}
+	}
+
+	public class TimeoutException : SystemException
+	{
+		public TimeoutException(string message) : base(message)
+		{
 		}
 	}
 }

@@ -143,6 +143,30 @@ namespace FreeFlow.Tests
 				Assert.False(asked);
 				Assert.Equal(0, grid.BindingContext[grid.DataSource].Count);
 				Assert.Equal(0, (int)server.ExecuteScalar("SELECT COUNT(*) FROM eAttribute WHERE eUserName = 'alice'"));
+
+				// A bindable list that is not sorted is shown again as it is.
+				grid.DataSource = new System.ComponentModel.BindingList<UserAttribute>();
+				grid.RefreshGrid();
+			}
+		}
+
+		[Fact]
+		public void AnActionsPanelRunsAHandlerActionAndDisposesTheLinksItReplaces()
+		{
+			bool ran = false;
+			UIActionList actions = new UIActionList();
+			actions.Add(new UIAction("Run", "Runs the handler", new EventHandler(delegate { ran = true; })));
+			using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+			{
+				UIActionsControl panel = new UIActionsControl();
+				panel.Actions = actions;
+				form.Controls.Add(panel);
+				form.Show();
+				LinkLabel link = Find<LinkLabel>(panel, l => l.Text == "Run");
+				ClickAction(panel, "Run");
+				Assert.True(ran);
+				panel.Actions = new UIActionList();
+				Assert.True(link.IsDisposed);
 			}
 		}
 
