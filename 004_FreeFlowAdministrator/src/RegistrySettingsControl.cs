@@ -1062,7 +1062,7 @@ namespace FreeFlowAdministrator
 		}
 		private void WaitForStatus(ServiceControllerStatus status)
 		{
-			// After a minute the callback runs all the same and shows whatever state the service is in.
+			// The wait gives up after a minute, so the callback still runs and shows the service's state.
 			try
 			{
 				engineService.WaitForStatus(status, TimeSpan.FromMinutes(1));
