@@ -1,4 +1,4 @@
-// Stands in for the workflow engine's HTTP server, which the client SDK (002_FreeFlow) talks to
+// Stands in for the workflow engine's HTTP server, which the client SDK (FreeFlow) talks to
 // through FreeFlow.Client.Connection. It listens on FREEFLOW_ENGINE_URL (default
 // http://127.0.0.1:18080/), takes each posted XML message and answers it from the files beside it
 // (users.txt, maps.xml, forms/*.xml, attachments/<Type>/<Owner>/<File>) and from what earlier
