@@ -4,7 +4,7 @@
 # Running it again resets the database. Settings: FREEFLOW_DB_DIR, FREEFLOW_DB_PORT (see README).
 set -euo pipefail
 cd "$(dirname "$0")"
-exe=004_FreeFlowAdministrator/bin/Debug/net48/FreeFlowAdministrator.exe
+exe=FreeFlowAdministrator/bin/Debug/net48/FreeFlowAdministrator.exe
 [ -f "$exe" ] || dotnet build FreeFlow.sln
 stubs/database/start.sh
 dir="${FREEFLOW_DB_DIR:-/tmp/freeflow-db}"
