@@ -26,13 +26,7 @@ namespace FreeFlow.Administration
 		internal Column(Server server, IDataReader reader, int index, string mapTableName): base(server)
 		{
 			name = reader.GetName(index);
-			// The field type's UnderlyingSystemType is read through reflection, so type holds the
-			// underlying runtime type.
-			object objectType = reader.GetFieldType(index);
-			Type objectTypeType = objectType.GetType();
-			System.Reflection.PropertyInfo underlyingType =
-				objectTypeType.GetProperty("UnderlyingSystemType");
-			type = (Type)underlyingType.GetValue(objectType, null);
+			type = reader.GetFieldType(index).UnderlyingSystemType;
 			databaseType = reader.GetDataTypeName(index);
 			DataTable schema = reader.GetSchemaTable();
 			// The schema table has one row per result column in ordinal order, so index picks this
