@@ -6,7 +6,6 @@ using System.Data.OleDb;
 using System.Data.Odbc;
 using System.Data.Common;
 using System.Text;
-using FreeFlow.Administration.WorkflowManagement;
 
 namespace FreeFlow.Administration
 {
@@ -460,9 +459,9 @@ namespace FreeFlow.Administration
 				command.Transaction = transaction;
 				command.CommandText = sql;
 				TriggerSqlExecutingEvent(sql);
-				object obj = command.ExecuteScalar();
+				object result = command.ExecuteScalar();
 				TriggerSqlExecutedEvent(sql);
-				return obj;
+				return result;
 			}
 		}
 
@@ -503,9 +502,9 @@ namespace FreeFlow.Administration
 			using (IDbCommand command = CreateCommand(null, sql, values))
 			{
 				TriggerSqlExecutingEvent(sql);
-				object obj = command.ExecuteScalar();
+				object result = command.ExecuteScalar();
 				TriggerSqlExecutedEvent(sql);
-				return obj;
+				return result;
 			}
 		}
 

@@ -111,7 +111,3 @@ namespace FreeFlow.Administration
 	}
 	#endregion
 }
-
-namespace FreeFlow.Administration.WorkflowManagement
-{
-}
