@@ -31,8 +31,7 @@ namespace FreeFlow.Administration
 			string [] vals = key.Split( '\t' );
 			// A non-numeric type throws FormatException. The enum cast does not check that the
 			// value is defined.
-			int nType = int.Parse( vals[ 0 ] );
-			type = (AttachmentType) nType;
+			type = (AttachmentType) int.Parse( vals[ 0 ] );
 			owner = vals[ 1 ];
 			fileName = vals[ 2 ];
 		}

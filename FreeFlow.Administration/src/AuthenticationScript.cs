@@ -16,8 +16,8 @@ namespace FreeFlow.Administration
 		{
 			// The script text is fetched from the server as soon as the object is built. It is
 			// keyed by name and "oa", the same key ApplyChanges and Delete use.
-			byte [] temp = this.Server.GetAttachment( AttachmentType.Script, xml.Attributes[ "Name" ].Value, "oa" );
-			LoadScript( owner, xml.Attributes[ "Name" ].Value, temp );
+			LoadScript( owner, xml.Attributes[ "Name" ].Value,
+				this.Server.GetAttachment( AttachmentType.Script, xml.Attributes[ "Name" ].Value, "oa" ) );
 		}
 
 		internal AuthenticationScript( Server server, AuthenticationScriptCollection owner, string name, byte [] data ) : base( server )
@@ -41,9 +41,8 @@ namespace FreeFlow.Administration
 		/// </summary>
 		public bool IsGuestScript
 		{
-			// The casts force a reference comparison, so this is true only when the owner's guest
-			// script is this very instance.
-			get { return (object) owner.GuestUserScript == (object) this; }
+			// True only when the owner's guest script is this very instance.
+			get { return owner.GuestUserScript == this; }
 		}
 
 		/// <summary>

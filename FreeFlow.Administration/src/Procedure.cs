@@ -156,14 +156,14 @@ namespace FreeFlow.Administration {
 			// database, not from stale data.
 			Refresh();
 
-			int i = Maps.Count;
+			int mapCount = Maps.Count;
 			// The name is spliced into SQL literals, so single quotes are doubled: a'b becomes
 			// a''b.
 			string safeName = name.Replace( "'", "''" );
 
 			using ( IDbTransaction trans = Server.BeginTransaction() ) {
 
-				for ( int index = 0; index < i; index++ )
+				for ( int index = 0; index < mapCount; index++ )
 					Maps[ index ].Delete( trans );
 
 				// Removes assignments only for this procedure's roles, sparing 'everybody' and any

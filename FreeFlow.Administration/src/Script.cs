@@ -31,8 +31,7 @@ namespace FreeFlow.Administration {
                 // Null means not loaded yet, so the first read fetches from the server and later
                 // reads reuse the cached string.
                 if (text == null) {
-                    byte[] buf = Server.GetAttachment(type, name, owner);
-                    text = Attachment.ByteArrayToString(buf);
+                    text = Attachment.ByteArrayToString(Server.GetAttachment(type, name, owner));
                 }
                 return text;
             }

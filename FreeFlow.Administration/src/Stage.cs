@@ -58,12 +58,11 @@ namespace FreeFlow.Administration
 			folderPages = new System.Collections.Generic.List<string>();
 			// eFolderPages holds a comma-separated list of page names. A NULL column gives an
 			// empty string and so no pages.
-			string s = reader[ "eFolderPages" ].ToString();
-			foreach( string str in s.Split( ',' ) )
+			foreach( string page in reader[ "eFolderPages" ].ToString().Split( ',' ) )
 			{
 				// Empty entries are dropped, so "a,,b," yields two pages, "a" and "b".
-				if ( !string.IsNullOrEmpty( str ) )
-					folderPages.Add( str );
+				if ( !string.IsNullOrEmpty( page ) )
+					folderPages.Add( page );
 			}
 		}
 
