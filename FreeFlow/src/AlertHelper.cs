@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-
 namespace FreeFlow
 {
 	public static class AlertHelper

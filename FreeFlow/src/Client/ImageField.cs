@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using System.IO;
 
 namespace FreeFlow.Client
 {

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Net.Sockets;
 using System.Xml;
 using System.IO;
 

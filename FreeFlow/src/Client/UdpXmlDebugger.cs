@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Security;
 using System.Net;
 using System.Security.Permissions;
-using System.Security.Cryptography;
 
 namespace FreeFlow.Client
 {

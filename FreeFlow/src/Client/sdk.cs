@@ -1,12 +1,4 @@
 using System;
-using FreeFlow.Client;
-using FreeFlow;
-using System.Runtime.InteropServices;
-using System.Runtime.Serialization.Formatters;
-using System.ComponentModel;
-using System.ComponentModel.Design;
-using System.Drawing.Design;
-using System.Runtime.Serialization.Formatters.Binary;
 
 namespace FreeFlow.Client
 {
