@@ -1,10 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
-using System.Data.OleDb;
-using System.Data.SqlClient;
-using System.Security.Principal;
-using FreeFlow.Client;
 
 namespace FreeFlow.Administration
 {
