@@ -54,12 +54,12 @@ namespace FreeFlow.WinFormsControls
             // Set control in read-only state:
             if ((control is TextBox))
             {
-                TextBox textBox1 = ((TextBox)(control));
-                textBox1.ReadOnly = true;
-                textBox1.BorderStyle = BorderStyle.FixedSingle;
+                TextBox textBox = ((TextBox)(control));
+                textBox.ReadOnly = true;
+                textBox.BorderStyle = BorderStyle.FixedSingle;
                 // Setting ReadOnly alone would switch the text box to the gray control colour.
                 // Forcing Window keeps it looking like an entry box.
-                textBox1.BackColor = SystemColors.Window;
+                textBox.BackColor = SystemColors.Window;
             }
             else if ((control is ComboBox))
             {
@@ -174,8 +174,8 @@ namespace FreeFlow.WinFormsControls
 
         private void button_Click(object sender, EventArgs e)
         {
-            Button button1 = (sender as Button);
-            ButtonField buttonField = (form.Field(button1.Name) as ButtonField);
+            Button button = (sender as Button);
+            ButtonField buttonField = (form.Field(button.Name) as ButtonField);
 
             switch (buttonField.Operation)
             {
@@ -343,16 +343,16 @@ namespace FreeFlow.WinFormsControls
 
         private void grid_Click(object sender, EventArgs e)
         {
-            GridControl grid1 = ((GridControl)(sender));
-            GridField gridField = ((GridField)(form.Field(grid1.Name)));
+            GridControl grid = ((GridControl)(sender));
+            GridField gridField = ((GridField)(form.Field(grid.Name)));
 
             if ((gridField.GridType == GridType.Folder))
             {
-                if ((grid1.SelectedRow != null))
+                if ((grid.SelectedRow != null))
                 {
                     // Folder-browser grids must expose an "eFolderID" column. A click with no
                     // selected row raises nothing.
-                    string folderId = grid1.SelectedRow["eFolderID"].ToString();
+                    string folderId = grid.SelectedRow["eFolderID"].ToString();
 
                     if ((openFolderEvent != null))
                     {
@@ -372,8 +372,8 @@ namespace FreeFlow.WinFormsControls
         #region status_Click
         private void status_Click(object sender, EventArgs e)
         {
-            StatusControl status1 = ((StatusControl)(sender));
-            StatusField statusField = ((StatusField)(form.Field(status1.Name)));
+            StatusControl status = ((StatusControl)(sender));
+            StatusField statusField = ((StatusField)(form.Field(status.Name)));
 
             // A non-empty Url takes precedence, and Process is then never considered. Only
             // absolute http or https addresses are opened, through the shell's default handler.
@@ -416,20 +416,20 @@ namespace FreeFlow.WinFormsControls
         {
             if ((form != null))
             {
-                foreach (Control control1 in this.Controls)
+                foreach (Control control in this.Controls)
                 {
-                    Field field = form.Field(control1.Name);
+                    Field field = form.Field(control.Name);
                     if ((field != null))
                     {
-                        if ((control1 is IFillable))
+                        if ((control is IFillable))
                         {
-                            ((IFillable)(control1)).Fill(field);
+                            ((IFillable)(control)).Fill(field);
                         }
                         else
                         {
                             // A control that has a matching field but cannot be filled is treated
                             // as an error rather than skipped.
-                            throw new FreeFlowException(("Unrecognized control - " + control1.GetType().Name));
+                            throw new FreeFlowException(("Unrecognized control - " + control.GetType().Name));
                         }
                     }
                 }
@@ -441,78 +441,78 @@ namespace FreeFlow.WinFormsControls
 
         private Control CreateControl(Field field)
         {
-            Control control1 = null;
+            Control control = null;
 
             if ((field is RuleField))
             {
-                control1 = new RuleControl();
+                control = new RuleControl();
             }
             else if ((field is LabelField))
             {
-                control1 = new LabelControl();
+                control = new LabelControl();
             }
             else if ((field is TextField))
             {
-                control1 = new TextControl();
+                control = new TextControl();
             }
             else if ((field is MemoField))
             {
-                control1 = new MemoControl();
+                control = new MemoControl();
             }
             else if ((field is DropDownField))
             {
-                control1 = new DropDownControl();
+                control = new DropDownControl();
             }
             else if ((field is DateTimeField))
             {
-                control1 = new DateTimeControl();
+                control = new DateTimeControl();
             }
             else if ((field is CheckField))
             {
-                control1 = new CheckBoxControl();
+                control = new CheckBoxControl();
             }
             else if ((field is ButtonField))
             {
-                control1 = new ButtonControl();
-                ((ButtonControl)(control1)).Click += new EventHandler(this.button_Click);
+                control = new ButtonControl();
+                ((ButtonControl)(control)).Click += new EventHandler(this.button_Click);
             }
             else if ((field is ListField))
             {
-                control1 = new ListControl();
+                control = new ListControl();
             }
             else if ((field is NumberField))
             {
-                control1 = new NumberControl();
+                control = new NumberControl();
             }
             else if ((field is CurrencyField))
             {
-                control1 = new CurrencyControl();
+                control = new CurrencyControl();
             }
             else if ((field is RadioGroupField))
             {
-                control1 = new RadioGroupControl();
+                control = new RadioGroupControl();
             }
             else if ((field is ImageField))
             {
-                control1 = new ImageControl();
+                control = new ImageControl();
             }
             else if ((field is GridField))
             {
-                control1 = new GridControl();
-                ((GridControl)(control1)).Click += new EventHandler(this.grid_Click);
+                control = new GridControl();
+                ((GridControl)(control)).Click += new EventHandler(this.grid_Click);
             }
             else if ((field is AttachmentField))
             {
-                control1 = new AttachmentControl();
+                control = new AttachmentControl();
             }
             else if ((field is StatusField))
             {
-                control1 = new StatusControl();
-                ((StatusControl)(control1)).Click += new EventHandler(this.status_Click);
+                control = new StatusControl();
+                ((StatusControl)(control)).Click += new EventHandler(this.status_Click);
             }
             else if ((field is SignatureField))
             {
-                control1 = new SignatureControl();
+                control = new SignatureControl();
             }
             else
             {
@@ -520,7 +520,7 @@ namespace FreeFlow.WinFormsControls
                 // Order matters for subclasses: the first matching type wins.
                 throw new FreeFlowException(("Unrecognized field - " + field.GetType().Name));
             }
-            return control1;
+            return control;
         }
         #endregion
 
@@ -653,9 +653,9 @@ namespace FreeFlow.WinFormsControls
 
             if ((form != null))
             {
-                foreach (Control control1 in this.Controls)
+                foreach (Control control in this.Controls)
                 {
-                    Field field = form.Field(control1.Name);
+                    Field field = form.Field(control.Name);
                     if ((field != null))
                     {
                         if ((field.Usage != FieldUsage.Hidden)
@@ -669,7 +669,7 @@ namespace FreeFlow.WinFormsControls
                             // Called for every checked field, including valid ones. A null message
                             // clears any earlier error icon, so re-validating removes errors that
                             // have since been corrected.
-                            this.errorProvider.SetError(control1, message);
+                            this.errorProvider.SetError(control, message);
                         }
                     }
                 }
@@ -688,18 +688,18 @@ namespace FreeFlow.WinFormsControls
         {
             if ((form != null))
             {
-                foreach (Control control1 in this.Controls)
+                foreach (Control control in this.Controls)
                 {
-                    Field field = form.Field(control1.Name);
+                    Field field = form.Field(control.Name);
                     if ((field != null))
                     {
-                        if ((control1 is IFillable))
+                        if ((control is IFillable))
                         {
-                            ((IFillable)(control1)).FillField(field);
+                            ((IFillable)(control)).FillField(field);
                         }
                         else
                         {
-                            throw new FreeFlowException(("Unrecognized field - " + control1.GetType().Name));
+                            throw new FreeFlowException(("Unrecognized field - " + control.GetType().Name));
                         }
                     }
                 }
@@ -715,9 +715,9 @@ namespace FreeFlow.WinFormsControls
         /// </summary>
         public void MakeFieldsReadOnly()
         {
-            foreach (Control control1 in this.Controls)
+            foreach (Control control in this.Controls)
             {
-                MakeFieldReadOnly(control1);
+                MakeFieldReadOnly(control);
             }
         }
         #endregion
