@@ -17,10 +17,10 @@ namespace FreeFlow.WinFormsControls
 
 		public void Fill(Field field)
 		{
-			byte[] imageStream = (field as ImageField).Image;
-			if (imageStream != null)
+			byte[] imageData = (field as ImageField).Image;
+			if (imageData != null)
 			{
-				this.Image = new Bitmap(new MemoryStream(imageStream));
+				this.Image = new Bitmap(new MemoryStream(imageData));
 			}
 		}
 

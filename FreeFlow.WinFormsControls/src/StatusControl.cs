@@ -20,13 +20,13 @@ namespace FreeFlow.WinFormsControls
 
 		public void Fill(Field field)
 		{
-            byte [] imageStream = (field as StatusField).Image;
+            byte [] imageData = (field as StatusField).Image;
             // A null image leaves the previous picture and size in place.
-            if (imageStream != null)
+            if (imageData != null)
             {
                 // The stream is not disposed, because a Bitmap made from a stream needs it for the
                 // image's lifetime.
-                MemoryStream stream = new MemoryStream(imageStream);
+                MemoryStream stream = new MemoryStream(imageData);
                 Bitmap bitmap = new Bitmap(stream);
                 if (this.Image != null)
                     this.Image.Dispose();
