@@ -27,11 +27,11 @@ namespace FreeFlow.WinFormsControls
 
 			// The separator comes from the current culture, such as "." or ",". A second separator
 			// is rejected.
-			String currencySeparator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+			String decimalSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-			if (e.KeyChar.ToString() == currencySeparator)
+			if (e.KeyChar.ToString() == decimalSeparator)
 			{
-				if (Text.IndexOf(currencySeparator) > -1) e.Handled = true;  // dp mask check
+				if (Text.IndexOf(decimalSeparator) > -1) e.Handled = true;  // dp mask check
 			}
 			else if (!(Char.IsDigit(e.KeyChar) || Char.IsControl(e.KeyChar)))
 			{
