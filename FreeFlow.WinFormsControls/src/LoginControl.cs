@@ -92,8 +92,8 @@ namespace FreeFlow.WinFormsControls
         {
             for (int n = 0; n < formControl.Controls.Count; n++)
             {
-                Control c = formControl.Controls [n];
-                Field field = form.Field(c.Name);
+                Control control = formControl.Controls [n];
+                Field field = form.Field(control.Name);
 
                 if (field != null)
                 {
@@ -101,7 +101,7 @@ namespace FreeFlow.WinFormsControls
                     {
                         if (((ButtonField) field).Operation == operation)
                         {
-                            return (Button) c;
+                            return (Button) control;
                         }
 
                     }
