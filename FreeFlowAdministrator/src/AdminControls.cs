@@ -528,7 +528,7 @@ namespace FreeFlowAdministrator
 			foldersLabel.Text = map.Folders.Count.ToString();
 			activeFoldersLabel.Text = map.ActiveFolderCount.ToString();
 
-			// These boxes appear only from schema Version4. Checked is still set from the map even
+			// These boxes appear only from schema Version75. Checked is still set from the map even
 			// when they are hidden.
 			delegateEventsCheckBox.Visible = map.Server.SchemaVersion >= SchemaVersion.Version75;
 			delegateEventsCheckBox.Checked = map.DelegateEvents;
@@ -703,7 +703,7 @@ namespace FreeFlowAdministrator
 		{
 			base.LoadVersion (version);
 
-			// The procedure list exists only from schema Version2. Below that, both the label and
+			// The procedure list exists only from schema Version70. Below that, both the label and
 			// the grid are hidden and left unbound.
 			proceduresLabel.Visible = version.Server.SchemaVersion >= SchemaVersion.Version70;
 			proceduresGrid.Visible = version.Server.SchemaVersion >= SchemaVersion.Version70;

@@ -106,7 +106,7 @@ namespace FreeFlowAdministrator
 			librariesGrid.AddColumn("Name","Name");
 			librariesGrid.AddColumn("LastPublished","Last published");
 
-			// The procedure count column is shown only when the server schema version is 2 or
+			// The procedure count column is shown only when the server schema version is Version70 or
 			// higher.
 			if (libraries.Server.SchemaVersion >= SchemaVersion.Version70)
 			{
