@@ -29,13 +29,13 @@ namespace FreeFlowAdministrator
 
         public override void AddChildren(TreeNode node)
         {
-            TreeNode n;
+            TreeNode actionNode;
             foreach (FreeFlow.Administration.Action action in actions)
             {
                 // One child node per action, in the collection's enumeration order; an empty
                 // collection adds none.
-                n = TreeNodeFactory.CreateTreeNode(new ActionAdaptor(action));
-                node.Nodes.Add(n);
+                actionNode = TreeNodeFactory.CreateTreeNode(new ActionAdaptor(action));
+                node.Nodes.Add(actionNode);
             }
         }
 

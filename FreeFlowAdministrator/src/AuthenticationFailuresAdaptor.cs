@@ -28,11 +28,11 @@ namespace FreeFlowAdministrator
 
       public override Control GetRenderer()
       {
-         AuthenticationFailuresControl v = new AuthenticationFailuresControl();
-         v.LoadDesignerLog(log);
+         AuthenticationFailuresControl control = new AuthenticationFailuresControl();
+         control.LoadDesignerLog(log);
          // Lets the panel ask the tree to reload this entry after it changes the log.
-         v.RefreshRequired += new EventHandler(TriggerRefreshRequired);
-         return v;
+         control.RefreshRequired += new EventHandler(TriggerRefreshRequired);
+         return control;
       }
 
       public override object Object

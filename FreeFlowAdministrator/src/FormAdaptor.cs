@@ -30,9 +30,9 @@ namespace FreeFlowAdministrator
 		public override Control GetRenderer() 
 		{
 			// Unlike the table renderer, no refresh event is wired here.
-			FormControl c = new FormControl();
-			c.LoadForm(form);
-			return c;
+			FormControl formControl = new FormControl();
+			formControl.LoadForm(form);
+			return formControl;
 		}
 
 		public override int ImageIndex 
