@@ -22,10 +22,10 @@ namespace FreeFlowAdministrator
             {
                 if (this.Parent != null && this.Parent.Tag is Adaptor && this.Tag is Adaptor)
                 {
-                    object obj = ((Adaptor)this.Tag).Object;
+                    object item = ((Adaptor)this.Tag).Object;
                     Adaptor parentAdaptor = (Adaptor) this.Parent.Tag;
                     if (parentAdaptor.Object is System.Collections.IList)
-                        ((System.Collections.IList)parentAdaptor.Object).Remove(obj);
+                        ((System.Collections.IList)parentAdaptor.Object).Remove(item);
                     this.Parent.Text = parentAdaptor.Text;
                 }
                 // Mono's TreeView.Nodes.Remove only finds top-level nodes, so the node removes

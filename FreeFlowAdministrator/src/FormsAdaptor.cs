@@ -25,8 +25,8 @@ namespace FreeFlowAdministrator
 			// One child node per form, added in the order the collection enumerates them.
 			foreach (FreeFlow.Administration.Form form in forms)
 			{
-				TreeNode wfNode = TreeNodeFactory.CreateTreeNode(new FormAdaptor(form));
-				node.Nodes.Add(wfNode);
+				TreeNode formNode = TreeNodeFactory.CreateTreeNode(new FormAdaptor(form));
+				node.Nodes.Add(formNode);
 			}
 		}
 
