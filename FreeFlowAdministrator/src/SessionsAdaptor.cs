@@ -26,9 +26,9 @@ namespace FreeFlowAdministrator
 
 		public override Control GetRenderer() 
 		{
-			SessionsControl c = new SessionsControl();
-			c.LoadSessions(sessions);
-			return c;
+			SessionsControl control = new SessionsControl();
+			control.LoadSessions(sessions);
+			return control;
 		}
 
 		public override object Object 

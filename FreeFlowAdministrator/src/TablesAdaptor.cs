@@ -52,11 +52,11 @@ namespace FreeFlowAdministrator
 
 		public override Control GetRenderer() 
 		{
-			TablesControl c = new TablesControl();
-			c.LoadTables(tables);
+			TablesControl control = new TablesControl();
+			control.LoadTables(tables);
 			// Lets the tables view ask the tree to refresh through this adaptor.
-			c.RefreshRequired += new EventHandler(TriggerRefreshRequired);
-			return c;
+			control.RefreshRequired += new EventHandler(TriggerRefreshRequired);
+			return control;
 		}
 
 		public void Refresh()

@@ -35,14 +35,14 @@ namespace FreeFlowAdministrator
 
       public override Control GetRenderer()
       {
-         UserControl v = new UserControl();
-         v.LoadUser(user);
+         UserControl control = new UserControl();
+         control.LoadUser(user);
          // The panel reports a deletion so the tree can drop this node; it does not remove the
          // node itself.
-         v.ItemDeleted += new EventHandler(TriggerItemDeleted);
+         control.ItemDeleted += new EventHandler(TriggerItemDeleted);
          // Forwarded so edits made in the panel make the tree reload this entry.
-         v.RefreshRequired += new EventHandler(TriggerRefreshRequired);
-         return v;
+         control.RefreshRequired += new EventHandler(TriggerRefreshRequired);
+         return control;
       }
 
       public override object Object

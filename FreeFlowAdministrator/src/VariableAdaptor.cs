@@ -25,11 +25,11 @@ namespace FreeFlowAdministrator {
 
 		public override Control GetRenderer()
 		{
-			VariableControl c = new VariableControl();
-			c.LoadVariable(variable);
+			VariableControl control = new VariableControl();
+			control.LoadVariable(variable);
 			// Deleting the variable in its view is passed on so the tree can drop this node.
-			c.ItemDeleted += new EventHandler(TriggerItemDeleted);
-			return c;
+			control.ItemDeleted += new EventHandler(TriggerItemDeleted);
+			return control;
 		}
 
 		public override int ImageIndex 
