@@ -18,12 +18,12 @@ namespace FreeFlowAdministrator
 
         public override void AddChildren(TreeNode node)
         {
-            TreeNode n;
+            TreeNode stageNode;
             // One child node per stage, in enumeration order; an empty collection adds none.
             foreach (Stage stage in stages)
             {
-                n = TreeNodeFactory.CreateTreeNode(new StageAdaptor(stage));
-                node.Nodes.Add(n);
+                stageNode = TreeNodeFactory.CreateTreeNode(new StageAdaptor(stage));
+                node.Nodes.Add(stageNode);
             }
         }
 

@@ -29,8 +29,8 @@ namespace FreeFlowAdministrator
 			{
 				// Each column is wrapped in a VariableAdaptor, one node per column, in enumeration
 				// order.
-				TreeNode wfNode = TreeNodeFactory.CreateTreeNode(new VariableAdaptor(variable));
-				node.Nodes.Add(wfNode);
+				TreeNode variableNode = TreeNodeFactory.CreateTreeNode(new VariableAdaptor(variable));
+				node.Nodes.Add(variableNode);
 			}
 		}
 
