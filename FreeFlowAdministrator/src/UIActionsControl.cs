@@ -255,12 +255,8 @@ namespace FreeFlowAdministrator
 			if (label.Tag is ActionExecuteDelegate)
 			{
 				ActionExecuteDelegate executeDelegate = (ActionExecuteDelegate) label.Tag;
-				string result;
-
-				result = executeDelegate();
-				
 				// A null or empty result hides the alerts panel.
-				SetFeedback(result);
+				SetFeedback(executeDelegate());
 			}
 			else if (label.Tag is EventHandler)
 				((EventHandler)label.Tag)(sender, e);
