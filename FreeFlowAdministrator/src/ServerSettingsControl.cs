@@ -517,7 +517,7 @@ namespace FreeFlowAdministrator
 
         private string ApplyChanges()
         {
-            string applyChanges;
+            string appliedChangesMessage;
             // CursorHandler is disposed at the end of the block even if an exception is thrown, so
             // the cursor change is undone on failure too.
             using(new CursorHandler())
@@ -540,10 +540,10 @@ namespace FreeFlowAdministrator
                 // this call. If it throws, the success message is never returned.
                 server.ApplyChanges();
 
-                applyChanges = "The changes have been successfully saved";
+                appliedChangesMessage = "The changes have been successfully saved";
             }
 
-            return applyChanges;
+            return appliedChangesMessage;
         }
 
         private string RefreshServer()
