@@ -75,10 +75,10 @@ namespace FreeFlowAdministrator
 			InitializeComponent();
 
 			//Get the services on the local machine.
-			ServiceController[] serviceController = ServiceController.GetServices();
+			ServiceController[] services = ServiceController.GetServices();
 
 			//Get the status and display.
-			foreach (ServiceController svc in serviceController)
+			foreach (ServiceController svc in services)
 			{
 				// The first service with either name is used. If none matches, engineService stays
 				// null and every service action and status check treats the engine as absent.
